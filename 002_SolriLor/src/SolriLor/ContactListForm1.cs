@@ -1,0 +1,138 @@
+using Newtonsoft.Json;
+using Pellerio;
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace SolriLor
+{
+    public partial class ContactListForm1 : Form
+    {
+        public ContactListForm1()
+        {
+            InitializeComponent();
+
+        }
+
+
+        /// <summary>
+        /// KeyData includes modifiers, so only a bare Escape closes the form. KeyPreview lets the
+        /// form see the key before the list does.
+        /// </summary>
+        private void ContactListForm1_KeyDown(object sender, KeyEventArgs e)
+        {
+            //esc键点击触发的事件
+            if (e.KeyData == Keys.Escape)
+            {
+
+                this.Close();
+            }
+        }
+
+        private void listView1_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            // Only a left double-click opens an entry.
+            if (e.Button == MouseButtons.Left)
+            {
+                enter();
+            }
+        }
+        private void listView1_KeyDown(object sender, KeyEventArgs e)
+        {
+            //listView控件可以接收键盘事件，ListView控件的KeyUp事件，KeyPress事件，KeyDown事件
+
+            if (e.KeyData == Keys.Enter)
+            {
+                // Suppressing the key stops the list's own Enter handling.
+                e.SuppressKeyPress = true;
+                enter();
+            }
+            else if (e.KeyData == Keys.Up)
+            {
+                // With a single item the arrows have nowhere to move. Focus is therefore moved off
+                // the list and back instead of using the default handling.
+                if (listView1.Items.Count == 1)
+                {
+                    e.SuppressKeyPress = true;
+                    this.Focus();
+                    listView1.Focus();
+                }
+            }
+            else if (e.KeyData == Keys.Down)
+            {
+                if (listView1.Items.Count == 1)
+                {
+                    e.SuppressKeyPress = true;
+                    this.Focus();
+                    listView1.Focus();
+                }
+            }
+        }
+
+        private void enter()
+        {
+
+        }
+        /// <summary>
+        /// Runs on Load. A non-zero errno shows the server message, and an empty list is spoken
+        /// rather than shown. A null list throws and ends in the catch.
+        /// </summary>
+        private void getContactList()
+        {
+            ClassMembers.getContactList(delegate (AsyncRequest.CallBackData cbData)
+            {
+                try
+                {
+                    ClassMembers.Contact contact = JsonConvert.DeserializeObject<ClassMembers.Contact>(cbData.content);
+                    if (contact.errno != 0)
+                    {
+                        MessageBox.Show(contact.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
+                    }
+                    if (contact.list.Length < 1)
+                    {
+                        PublicElement.tts.speak("暂无客服");
+                        return;
+                    }
+                    List<ListViewItem> list = new List<ListViewItem>();
+                    ClassMembers.Contact.List[] list2 = contact.list;
+                    foreach (ClassMembers.Contact.List obj in list2)
+                    {
+                        ListViewItem item = new ListViewItem
+                        {
+                            Text = string.Format("客服 {0}", obj.username)
+                        };
+                        item.SubItems.Add(obj.qqnum);
+                        // Tag keeps the whole contact record with its row.
+                        item.Tag = obj;
+                        list.Add(item);
+                    }
+                    if (list.Count > 0)
+                    {
+                        // The two columns match each row: its text and its one sub-item.
+                        listView1.setRange(list.ToArray(), 0, scroll: false, insert: true, listView1.arrayToColumns(new string[2, 2]
+                        {
+                            {
+                                "名称",
+                                "200"
+                            },
+                            {
+                                "联系QQ",
+                                "100"
+                            }
+                        }));
+                    }
+                }
+                catch (Exception ex2)
+                {
+                    MessageBox.Show("获取商城客服列表失败！\r\n" + ex2.Message);
+                }
+            });
+        }
+
+        private void ContactListForm1_Load(object sender, EventArgs e)
+        {
+            getContactList();
+        }
+    }
+}
