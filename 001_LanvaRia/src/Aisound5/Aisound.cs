@@ -171,12 +171,12 @@ namespace Aisound5
 
 
         /// <summary>
-        /// A path that does not exist falls back to aisoundcfg.ini in the base directory. TTS
-        /// passes its own INI path, so both classes share the same [config] keys.
+        /// No path falls back to aisoundcfg.ini in the base directory. TTS passes its own INI
+        /// path, so both classes share the same [config] keys, even before the file exists.
         /// </summary>
         public Aisound(string iniFile="")
         {
-            if (File.Exists(iniFile))
+            if (iniFile != "")
             {
                 iniFilePath = iniFile;
             }

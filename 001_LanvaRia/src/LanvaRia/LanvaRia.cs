@@ -87,7 +87,7 @@ namespace LanvaRia
         {
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         return spVoice.getDevice();
@@ -112,7 +112,7 @@ namespace LanvaRia
             bool bSucceed = false;
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {                        
                         bSucceed = spVoice.setDevice(value);                        
@@ -166,7 +166,7 @@ namespace LanvaRia
             string voiceName = "";
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         voiceName = spVoice.getVoice();
@@ -191,7 +191,7 @@ namespace LanvaRia
             bool bSucceed = false;
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         bSucceed = spVoice.setVoice(voiceName);
@@ -215,7 +215,7 @@ namespace LanvaRia
         {
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         return spVoice.getVolume();
@@ -241,7 +241,7 @@ namespace LanvaRia
             bool bSucceed = false;
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         bSucceed = spVoice.setVolume(value);
@@ -266,7 +266,7 @@ namespace LanvaRia
             int speed = 0;
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         speed = spVoice.getRate();
@@ -287,7 +287,7 @@ namespace LanvaRia
             bool bSucceed = false;
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         bSucceed = spVoice.setRate(value);
@@ -313,7 +313,7 @@ namespace LanvaRia
             bool isPause = false;
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         spVoice.Pause();
@@ -344,7 +344,7 @@ namespace LanvaRia
             bool movedOn = false;
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         spVoice.Resume();
@@ -373,7 +373,7 @@ namespace LanvaRia
             bool movedOn = false;
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         spVoice.Stop();
@@ -475,7 +475,7 @@ namespace LanvaRia
             bool bSucceed = false;
             switch (curEngine)
             {
-                case ENGINE.SAPI:
+                case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         bSucceed = spVoice.Speak(text, stop,new SpVoiceDemo.SpVoiceUtil.CallBack(spCallback));

@@ -8,6 +8,7 @@ namespace Pellerio
         public MSTabControl() : base()
         {
             this.KeyDown += tabControl_KeyDown;
+            this.SelectedIndexChanged += tabControl_SelectedIndexChanged;
         }
 
         void tabControl_SelectedIndexChanged(object sender, EventArgs e)

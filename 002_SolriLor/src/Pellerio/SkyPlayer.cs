@@ -1,4 +1,3 @@
-using SkyQRCode;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

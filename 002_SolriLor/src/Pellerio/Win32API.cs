@@ -25,6 +25,7 @@ namespace Pellerio
 
         #region 常量
         public const int WM_COPYDATA = 0x4A;
+        public const int WM_CLOSE = 0x0010;
         //SW_SHOWNORMAL 用最近的大小和位置显示，激活
         public const int WS_SHOWNORMAL = 1;
         /// <summary>

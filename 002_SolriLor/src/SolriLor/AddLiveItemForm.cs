@@ -92,7 +92,7 @@ namespace SolriLor
                             {"商品价格","80"},
                             {"浏览量","80"},
                             {"上架时间","100"},
-                            }), titileString: "商品");
+                            }), accessibleName: "商品");
                         }
                     }
                     catch (Exception err)

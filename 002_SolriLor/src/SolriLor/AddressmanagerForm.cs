@@ -73,7 +73,7 @@ namespace SolriLor
                                 {"姓名","100"},
                                 {"联系电话","150"},
                                 {"地址","350"},
-                                }), titileString: "");
+                                }), accessibleName: "");
                             }
                         }
                         else

@@ -274,7 +274,7 @@ namespace SolriLor
                 DialogResult = DialogResult.OK;
                 if (MessageBox.Show(string.Format("您已成功拍下{0}这个商品，是否立即前往我的订单查看？", item.name), "恭喜", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                 {
-                    MyBuyForm1.show(isShow: true);
+                    MyBuyForm1.show(isFlush: true);
                 }
             };
             setBuy(item.id, buyNum.ToString(), text3, "", text, callback);

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ClassData;
+using static SolriLor.ClassData;
 using Newtonsoft.Json;
 using Ns = Newtonsoft.Json;
 using Pellerio;

@@ -33,7 +33,7 @@ namespace SolriLor
         {
             // Passes newThread through as given, even when it is null, unlike getItemList and
             // getCategoryList.
-            PublicElement.submit("index/contact", null, reAccessToken: true, cbMethod, autoException: true, null, newThread);
+            PublicElement.submit("index/contact", null, post: true, cbMethod, isAsync: true, null, newThread);
         }
         /// <summary>
         /// 获取客服信息
@@ -58,7 +58,7 @@ namespace SolriLor
             {
                 { "itemid", itemId }
             };
-            PublicElement.submit("index/itemdetail", parameter, reAccessToken: true, cbMethod, autoException: true, moreData, newThread, noDisabledFirewallSettings: false);
+            PublicElement.submit("index/itemdetail", parameter, post: true, cbMethod, isAsync: true, moreData, newThread, EmptyResultIsCallback: false);
         }
         /// <summary>
         /// 获取商品详情
@@ -84,10 +84,10 @@ namespace SolriLor
         /// <param name="cbMethod"></param>
         public static void getItemList(string cateId = "", string searchKey = "", string searchType = "", string shopid = "", string sort = "", AsyncRequest newThread = null, Action<AsyncRequest.CallBackData> cbMethod = null)
         {
-            // A missing request object is replaced by one built with newThread: false.
+            // A missing request object is replaced by one built with isPlaySong: false.
             if (newThread == null)
             {
-                newThread = new AsyncRequest(newThread: false);
+                newThread = new AsyncRequest(isPlaySong: false);
             }
             // Only non-empty filters are sent, and a null or empty argument leaves its key out.
             // Called with no arguments, the request carries an empty set.
@@ -112,7 +112,7 @@ namespace SolriLor
             {
                 dictionary.Add("searchtype", searchType);
             }
-            PublicElement.submit("index/itemlist", dictionary, reAccessToken: true, cbMethod, autoException: true, null, newThread);
+            PublicElement.submit("index/itemlist", dictionary, post: true, cbMethod, isAsync: true, null, newThread);
         }
         /// <summary>
         /// 获取商品列表
@@ -130,7 +130,7 @@ namespace SolriLor
 
         public static void getItemLive(Action<AsyncRequest.CallBackData> cbMethod = null)
         {
-            PublicElement.submit("index/itemlive", null, reAccessToken: true, cbMethod);
+            PublicElement.submit("index/itemlive", null, post: true, cbMethod);
         }
 
         public class ItemLive : Json_Errmsg
@@ -175,9 +175,9 @@ namespace SolriLor
         /// <param name="cbMethod"></param>
         public static void wxCallback(Action<AsyncRequest.CallBackData> cbMethod = null)
         {
-            // Always builds its own AsyncRequest with newThread: false, and callers cannot supply
+            // Always builds its own AsyncRequest with isPlaySong: false, and callers cannot supply
             // one.
-            PublicElement.submit("index/wxcallback", null, reAccessToken: true, cbMethod, autoException: true, null, new AsyncRequest(newThread: false));
+            PublicElement.submit("index/wxcallback", null, post: true, cbMethod, isAsync: true, null, new AsyncRequest(isPlaySong: false));
         }
         /// <summary>
         /// 获取分类列表
@@ -188,9 +188,9 @@ namespace SolriLor
         {
             if (newThread == null)
             {
-                newThread = new AsyncRequest(newThread: false);
+                newThread = new AsyncRequest(isPlaySong: false);
             }
-            PublicElement.submit("index/catelist", null, reAccessToken: true, cbMethod, autoException: true, null, newThread);
+            PublicElement.submit("index/catelist", null, post: true, cbMethod, isAsync: true, null, newThread);
         }
         /// <summary>
         /// 获取分类列表
@@ -244,7 +244,7 @@ namespace SolriLor
             {
                 dictionary.Add("page", page);
             }
-            PublicElement.submit("index/shoplist", dictionary, reAccessToken: true, cbMethod, autoException: true, moreData, newThread);
+            PublicElement.submit("index/shoplist", dictionary, post: true, cbMethod, isAsync: true, moreData, newThread);
         }
         /// <summary>
         /// 获取店铺列表
@@ -288,9 +288,9 @@ namespace SolriLor
         {
             if (newThread == null)
             {
-                newThread = new AsyncRequest(newThread: false);
+                newThread = new AsyncRequest(isPlaySong: false);
             }
-            PublicElement.submit("index/hotsearchkey", null, reAccessToken: true, cbMethod, autoException: true, moreData, newThread);
+            PublicElement.submit("index/hotsearchkey", null, post: true, cbMethod, isAsync: true, moreData, newThread);
         }
         /// <summary>
         /// 获取最热搜索关键词
@@ -337,7 +337,7 @@ namespace SolriLor
                 { "uid", uID },
                 { "shopid", shopID }
             };
-            PublicElement.submit("index/phone", dictionary, reAccessToken: true, cbMethod, autoException: true, moreData, newThread);
+            PublicElement.submit("index/phone", dictionary, post: true, cbMethod, isAsync: true, moreData, newThread);
         }
         /// <summary>
         /// 获取快递队列表
@@ -350,7 +350,7 @@ namespace SolriLor
             // Sends an empty dictionary rather than null, unlike the other calls without
             // parameters.
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            PublicElement.submit("index/expresslist", dictionary, reAccessToken: true, cbMethod, autoException: true, moreData, newThread);
+            PublicElement.submit("index/expresslist", dictionary, post: true, cbMethod, isAsync: true, moreData, newThread);
         }
         /// <summary>
         /// 获取快递队列表

@@ -110,7 +110,7 @@ namespace SolriLor
                     if (list.Count > 0)
                     {
                         // The two columns match each row: its text and its one sub-item.
-                        listView1.setRange(list.ToArray(), 0, scroll: false, insert: true, listView1.arrayToColumns(new string[2, 2]
+                        listView1.setRange(list.ToArray(), 0, history: false, active: true, listView1.arrayToColumns(new string[2, 2]
                         {
                             {
                                 "名称",

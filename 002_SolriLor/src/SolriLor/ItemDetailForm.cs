@@ -3,8 +3,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
-using ClassData;
-using ClassMembers;
+using static SolriLor.ClassData;
+using static SolriLor.ClassMembers;
 using Pellerio;
 namespace SolriLor
 {
@@ -139,7 +139,7 @@ namespace SolriLor
         /// 播放商品演示，这个函数可能会被其他页面调用
         /// </summary>
         /// <param name="item"></param>
-        public static void playDemo(Item item)
+        public static void playDemo(ClassData.Item item)
         {
 
             SkyPlayer _player = new SkyPlayer();

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Pellerio;
 using System.Windows.Forms;
-using SolriLor.ClassMembers;
+using static SolriLor.ClassMembers;
 using System.Threading;
 using System.Diagnostics;
 using System;

@@ -194,7 +194,7 @@ namespace SolriLor
                             index = itemList.Count() - 1;
                         }
 
-                        ListViewItem.ListViewSubItem[] oSubItems = listView1.arrayToColumns
+                        ColumnHeader[] oSubItems = listView1.arrayToColumns
                           (
                           new string[,] { { "会话", "150" }, { "未读", "80" },{ "最后说", "500" }, { "更新时间", "100" } }
                           );

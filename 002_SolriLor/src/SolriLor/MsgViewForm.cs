@@ -400,7 +400,7 @@ namespace SolriLor
                 // newThread is the same request object used by getMsgViewList, so a page load
                 // still in progress blocks a second one for the same page.
                 if (newThread.connectState) return;//正在加载中直接返回
-                if (!int.TryParse(pager?.now, out int now)) return;
+                if (!int.TryParse(pager?.CurrentPage, out int now)) return;
                 if (!int.TryParse(pager?.total, out int total)) return;
                 // Stops when pager.now is not a positive page below pager.total, so one-page
                 // histories and the last page load nothing more. For example, now 3 and total 3

@@ -89,7 +89,7 @@ namespace SolriLor
         /// </summary>
         private void getItemList(string state = "", string page = "", CurrentData curData = null)
         {
-            MainForm.myUser.getOrderItemList(state, page, cbItemList,curData:curData);
+            MainForm.myUser.getOrderItemList(state, page, cbItemList,moreData:curData);
         }
 
         private void cbItemList(AsyncRequest.CallBackData cbData)
@@ -335,7 +335,7 @@ namespace SolriLor
 
                         if (buy.errno == 0)
                         {
-                            BuyPayForm buyPayForm = new BuyPayForm(buy.redirect);
+                            BuyPayForm buyPayForm = new BuyPayForm(buy.redirect, "");
                             if (buyPayForm.ShowDialog() != DialogResult.OK)
                             {
                                 return;

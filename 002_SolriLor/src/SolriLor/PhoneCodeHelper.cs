@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Pellerio.AsyncRequest;
+using static Pellerio.AsyncRequest;
 using Newtonsoft.Json;
 using System.Timers;
 

@@ -24,7 +24,7 @@ namespace SolriLor
         {
             // Only the first argument is examined.
             string cmdline = args.Length > 0 ? args[0] : "";
-            if (cmdline != null && cmdline.Length > 6 && cmdline.Substring(0, 6) == "quamelin:")
+            if (cmdline != null && cmdline.Length > 9 && cmdline.Substring(0, 9) == "quamelin:")
             {
                 setWebMSGInfo(cmdline);
                 // Once the web-link details are stored, the argument is replaced by the "webMSG"
@@ -93,7 +93,7 @@ namespace SolriLor
                         {
                             return true;
                         }
-                        Win32API.ShowWindowAsync(hWnd, Win32API.SW_NORMAL);
+                        Win32API.ShowWindowAsync(hWnd, Win32API.WS_SHOWNORMAL);
                         Win32API.SetForegroundWindow(hWnd);
                         Win32API.SetTopWindow(hWnd);
                         hasFindWindow = true;
@@ -103,7 +103,7 @@ namespace SolriLor
                 }, 0);
                 if (!hasFindWindow)
                 {
-                    Win32API.ShowWindowAsync(MainHandle, Win32API.SW_NORMAL);
+                    Win32API.ShowWindowAsync(MainHandle, Win32API.WS_SHOWNORMAL);
                     Win32API.SetForegroundWindow(MainHandle);
                     Win32API.SetTopWindow(MainHandle);
                 }
@@ -140,7 +140,7 @@ namespace SolriLor
         /// <param name="cmdline"></param>
         private static void setWebMSGInfo(string cmdline)
         {
-            if (string.IsNullOrEmpty(cmdline) || cmdline.Length <= 6 || cmdline.Substring(0, 6) != "quamelin:")
+            if (string.IsNullOrEmpty(cmdline) || cmdline.Length <= 9 || cmdline.Substring(0, 9) != "quamelin:")
             {
                 return;
             }

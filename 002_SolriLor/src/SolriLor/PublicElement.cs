@@ -121,7 +121,7 @@ namespace SolriLor
         {
             try
             {
-                return regedit.ReadRegeditKey("APpHandle").ToString();
+                return regedit.ReadRegeditKey("APPHandle").ToString();
             }
             catch
             {

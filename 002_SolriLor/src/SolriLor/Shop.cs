@@ -1,5 +1,5 @@
-using ClassMembers;
-using ClassData;
+using static SolriLor.ClassMembers;
+using static SolriLor.ClassData;
 using Pellerio;
 using Newtonsoft.Json;
 using System;
@@ -217,7 +217,7 @@ namespace SolriLor
             pm.Add("type", "live");
 
             // Here the second argument is false, while every other call in this class passes true.
-            PublicElement.submit("myshop/top?", pm, false, cbMethod, checkShopid: true, moreData, new AsyncRequest(false));
+            PublicElement.submit("myshop/top?", pm, false, cbMethod, isAsync: true, moreData, new AsyncRequest(false));
         }
         /// <summary>
         /// 批量设置置顶的商品
@@ -230,8 +230,8 @@ namespace SolriLor
             // is put in as given with no URL encoding, so the caller must send text that is
             // already safe inside a form body.
             jsonData = "json_data=" + jsonData;
-            // The pm dictionary is null because the body comes from dataString.
-            PublicElement.submit("myshop/tops",null,true, cbMethod,checkShopid: true, dataString: jsonData);
+            // The pm dictionary is null because the body comes from jsonData.
+            PublicElement.submit("myshop/tops",null,true, cbMethod,isAsync: true, jsonData: jsonData);
         }
         /// <summary>
         /// 取消置顶
@@ -248,7 +248,7 @@ namespace SolriLor
         /// <param name="moreData"></param>
         public static void itemGatewaySend(Action<AsyncRequest.CallBackData> cbMethod = null,object moreData=null)
         {
-            PublicElement.submit("myshop/itemgatewaysend", null, true, cbMethod, checkShopid: true, moreData, new AsyncRequest(false));
+            PublicElement.submit("myshop/itemgatewaysend", null, true, cbMethod, isAsync: true, moreData, new AsyncRequest(false));
         }
         /// <summary>
         /// 获取爆单商品的挂号信息
@@ -268,7 +268,7 @@ namespace SolriLor
 
             // This is the only call that uses a full absolute address. All the others pass a path
             // relative to the shop service.
-            PublicElement.submit("http://shop-api.example/live/index/gateway", pm, true, cbMethod,checkShopid: true, moreData, new AsyncRequest(false));
+            PublicElement.submit("http://shop-api.example/live/index/gateway", pm, true, cbMethod,isAsync: true, moreData, new AsyncRequest(false));
         }
         /// <summary>
         /// 获取要爆单的商品
@@ -276,7 +276,7 @@ namespace SolriLor
         /// <param name="cbMethod"></param>
         public static void getItemLive(Action<AsyncRequest.CallBackData> cbMethod = null)
         {
-            PublicElement.submit("myshop/itemlive", null, true, cbMethod,checkShopid:true);
+            PublicElement.submit("myshop/itemlive", null, true, cbMethod,isAsync: true);
         }
 
         /// <summary>
@@ -291,7 +291,7 @@ namespace SolriLor
             
             pm.Add("itemid", itemId);
             pm.Add("stop", stop);            
-            PublicElement.submit("myshop/stopitem", pm, true, cbMethod,checkShopid:true,moreData);
+            PublicElement.submit("myshop/stopitem", pm, true, cbMethod,isAsync: true,moreData);
         }
         /// <summary>
         /// 催付 targetuserid卖家在店铺卖出的SoldItemID
@@ -304,7 +304,7 @@ namespace SolriLor
             
             pm.Add("solditemid", solditemid);
            
-            PublicElement.submit("myshop/remindpay", pm, true, cbMethod,checkShopid:true,moreData);
+            PublicElement.submit("myshop/remindpay", pm, true, cbMethod,isAsync: true,moreData);
         }
         /// <summary>
         /// 获取订单列表
@@ -333,7 +333,7 @@ namespace SolriLor
                 pm.Add("page", page);
             }
 
-            PublicElement.submit("myshop/solditemlist", pm, true, cbMethod,checkShopid:true,moreData);
+            PublicElement.submit("myshop/solditemlist", pm, true, cbMethod,isAsync: true,moreData);
         }
         /// <summary>
         /// 发货
@@ -347,7 +347,7 @@ namespace SolriLor
            
             pm.Add("id", id);
             pm.Add("express", express);
-            PublicElement.submit("myshop/ship", pm, true, cbMethod,checkShopid:true);
+            PublicElement.submit("myshop/ship", pm, true, cbMethod,isAsync: true);
         }
         /// <summary>
         /// 修改快递单号
@@ -361,7 +361,7 @@ namespace SolriLor
            
             pm.Add("id", id);
             pm.Add("express", express);
-            PublicElement.submit("myshop/shipedit", pm, true, cbMethod,checkShopid:true);
+            PublicElement.submit("myshop/shipedit", pm, true, cbMethod,isAsync: true);
         }
         /// <summary>
         /// 退款
@@ -373,7 +373,7 @@ namespace SolriLor
             Dictionary<string, string> pm = new Dictionary<string, string>();
            
             pm.Add("solditemid", solditemid);           
-            PublicElement.submit("myshop/refund", pm, true, cbMethod,checkShopid:true);
+            PublicElement.submit("myshop/refund", pm, true, cbMethod,isAsync: true);
         }
         /// <summary>
         /// 交易取消
@@ -385,7 +385,7 @@ namespace SolriLor
             Dictionary<string, string> pm = new Dictionary<string, string>();
            
             pm.Add("solditemid", solditemid);
-            PublicElement.submit("myshop/cancel", pm, true, cbMethod,checkShopid:true);
+            PublicElement.submit("myshop/cancel", pm, true, cbMethod,isAsync: true);
         }
         /// <summary>
         /// 删除交易
@@ -397,7 +397,7 @@ namespace SolriLor
             Dictionary<string, string> pm = new Dictionary<string, string>();
            
             pm.Add("solditemid", solditemid);
-            PublicElement.submit("myshop/delsolditem", pm, true, cbMethod,checkShopid:true);
+            PublicElement.submit("myshop/delsolditem", pm, true, cbMethod,isAsync: true);
         }
         /// <summary>
         /// 获取商品的列表
@@ -409,7 +409,7 @@ namespace SolriLor
             // searchkey is always sent, even when empty. index is passed as moreData so the
             // callback can tell which list the reply is for.
             pm.Add("searchkey", searchkey);
-            PublicElement.submit("myshop/itemlist", pm, true, cbMethod, checkShopid: true, moreData: index, new AsyncRequest(false));
+            PublicElement.submit("myshop/itemlist", pm, true, cbMethod, isAsync: true, moreData: index, new AsyncRequest(false));
         }
         /// <summary>
         /// 添加商品
@@ -425,7 +425,7 @@ namespace SolriLor
             pm.Add("inventory", inventory);
             pm.Add("recommend", recommend);
             pm.Add("media", media);
-            PublicElement.submit("myshop/additem", pm, true, cbMethod, checkShopid: true, null, new AsyncRequest(false));
+            PublicElement.submit("myshop/additem", pm, true, cbMethod, isAsync: true, null, new AsyncRequest(false));
         }
         /// <summary>
         /// 编辑商品
@@ -452,7 +452,7 @@ namespace SolriLor
             pm.Add("inventory", inventory);
             pm.Add("recommend", recommend);
             pm.Add("media", media);
-            PublicElement.submit("myshop/edititem", pm, true, cbMethod, checkShopid: true, null, new AsyncRequest(false));
+            PublicElement.submit("myshop/edititem", pm, true, cbMethod, isAsync: true, null, new AsyncRequest(false));
         }
         /// <summary>
         /// 删除商品
@@ -463,7 +463,7 @@ namespace SolriLor
         {
             Dictionary<string, string> pm = new Dictionary<string, string>();
             pm.Add("itemid", itemid);
-            PublicElement.submit("myshop/delitem", pm, true, cbMethod, checkShopid: true, null, new AsyncRequest(false));
+            PublicElement.submit("myshop/delitem", pm, true, cbMethod, isAsync: true, null, new AsyncRequest(false));
         }
         /// <summary>
         /// 获取当前商铺的信息
@@ -471,7 +471,7 @@ namespace SolriLor
         /// <returns></returns>
         public static void getShopInfo(Action<AsyncRequest.CallBackData> cbMethod = null,object moreData=null)
         {
-            PublicElement.submit("myshop/shopinfo", null,  true, cbMethod,checkShopid:true,moreData, new AsyncRequest(false));
+            PublicElement.submit("myshop/shopinfo", null,  true, cbMethod,isAsync: true,moreData, new AsyncRequest(false));
         }
         /// <summary>
         /// 获取返回时的商铺信息
@@ -480,7 +480,7 @@ namespace SolriLor
         /// <param name="moreData"></param>
         public static void getShopInfoBack(Action<AsyncRequest.CallBackData> cbMethod = null, object moreData = null)
         {
-            PublicElement.submit("myshop/shopinfoback", null, true, cbMethod, checkShopid: true, moreData, new AsyncRequest(false));
+            PublicElement.submit("myshop/shopinfoback", null, true, cbMethod, isAsync: true, moreData, new AsyncRequest(false));
         }
         /// <summary>
         /// 编辑商铺信息
@@ -514,7 +514,7 @@ namespace SolriLor
             pm.Add("domain", domain);
             pm.Add("wxnum", wxnum);
             pm.Add("account", account);
-            PublicElement.submit("myshop/editshop", pm, true, cbMethod, checkShopid: true, null, new AsyncRequest(false));
+            PublicElement.submit("myshop/editshop", pm, true, cbMethod, isAsync: true, null, new AsyncRequest(false));
         }
         /// <summary>
         /// 获取商品详情
@@ -525,7 +525,7 @@ namespace SolriLor
         {
             Dictionary<string, string> pm = new Dictionary<string, string>();
             pm.Add("itemid", itemId);
-            PublicElement.submit("myshop/itemdetail", pm, true, cbMethod, checkShopid: true,moreData);
+            PublicElement.submit("myshop/itemdetail", pm, true, cbMethod, isAsync: true,moreData);
         }
         /// <summary>
         /// 获取返回时的商品详情
@@ -538,7 +538,7 @@ namespace SolriLor
             Dictionary<string, string> pm = new Dictionary<string, string>();
            
             pm.Add("itemid", itemId);
-            PublicElement.submit("myshop/itemdetailback", pm, true, cbMethod, checkShopid: true, moreData);
+            PublicElement.submit("myshop/itemdetailback", pm, true, cbMethod, isAsync: true, moreData);
         }
         /// <summary>
         /// 取消店铺
@@ -549,7 +549,7 @@ namespace SolriLor
             Dictionary<string, string> pm = new Dictionary<string, string>();
             
             pm.Add("reason", reason);
-            PublicElement.submit("myshop/cancelshop", pm, true, cbMethod, checkShopid: true, moreData);
+            PublicElement.submit("myshop/cancelshop", pm, true, cbMethod, isAsync: true, moreData);
         }
         /// <summary>
         /// 账单列表
@@ -570,7 +570,7 @@ namespace SolriLor
             pm.Add("end", end);
             pm.Add("type", type);
             pm.Add("complete", complete);
-            PublicElement.submit("myshop/billslist", pm, true, cbMethod, checkShopid: true, moreData);
+            PublicElement.submit("myshop/billslist", pm, true, cbMethod, isAsync: true, moreData);
         }
         /// <summary>
         /// 申请划账
@@ -586,7 +586,7 @@ namespace SolriLor
             // start and end are always sent, even when empty.
             pm.Add("start", start);
             pm.Add("end", end);
-            PublicElement.submit("myshop/addtransfer", pm, true, cbMethod, checkShopid: true, moreData);
+            PublicElement.submit("myshop/addtransfer", pm, true, cbMethod, isAsync: true, moreData);
         }
         /// <summary>
         /// 账单划账发起记录
@@ -595,7 +595,7 @@ namespace SolriLor
         /// <param name="moreData"></param>
         public static void transferList(Action<AsyncRequest.CallBackData> cbMethod = null, object moreData = null)
         {
-            PublicElement.submit("myshop/transferlist", null, true, cbMethod, checkShopid: true, moreData);
+            PublicElement.submit("myshop/transferlist", null, true, cbMethod, isAsync: true, moreData);
         }
         /// <summary>
         /// 线下交易录入金额修改
@@ -610,7 +610,7 @@ namespace SolriLor
             
             pm.Add("solditemid", solditemid);
             pm.Add("totalprice", totalprice);
-            PublicElement.submit("myshop/solditemedit", pm, true, cbMethod, checkShopid: true, moreData);
+            PublicElement.submit("myshop/solditemedit", pm, true, cbMethod, isAsync: true, moreData);
         }
         /// <summary>
         /// 订单详情
@@ -622,7 +622,7 @@ namespace SolriLor
             Dictionary<string, string> pm = new Dictionary<string, string>();
             
             pm.Add("solditemid", solditemid);
-            PublicElement.submit("myshop/solddetail", pm, true, cbMethod,checkShopid:true, moreData);
+            PublicElement.submit("myshop/solddetail", pm, true, cbMethod,isAsync: true, moreData);
         }
 
         #endregion

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Web;
-using ClassData;
+using static SolriLor.ClassData;
 
 namespace SolriLor
 {
@@ -66,14 +66,14 @@ namespace SolriLor
         /// <param name="pager">页码信息</param>
         /// <param name="callBackData">回传数据</param>
         /// <param name="type">处理类型</param>
-        public static SkipPager makePage(List<ListViewItem> listItem, ClassData.Pager pager,AsyncRequest.CallBackData callBackData,Type type=null)
+        public static SkipPager makePage(List<ListViewItem> listItem, Pager pager,AsyncRequest.CallBackData callBackData,Type type=null)
         {
             string postData = callBackData.currentData;//当前网页的POST回传数据
             int currentPage = 0;//当前第几页
             int pageNumber = 0;//页码总数
             try
             {
-                currentPage = int.Parse(pager.now);
+                currentPage = int.Parse(pager.CurrentPage);
                 pageNumber = int.Parse(pager.total);
             }
             catch

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace SolriLor
 {
     using Newtonsoft.Json;
-    using Pellerio.AsyncRequest;
+    using static Pellerio.AsyncRequest;
 
     /// <summary>
     /// 提交退款申请

@@ -236,7 +236,7 @@ namespace SolriLor
 
         private void registerButton_Click(object sender, EventArgs e)
         {
-            User_RegisterForm registerForm = new User_RegisterForm(isBindQQ: false, qqUserinfo: null);
+            User_RegisterForm registerForm = new User_RegisterForm(isBindQQ: false, qqUserInfo: null);
             registerForm.ShowDialog();
             if (registerForm.dialogResult != DialogResult.OK)
                 return;
@@ -357,7 +357,7 @@ namespace SolriLor
 
                     if ((int)selectForm.regType == 0)
                     {
-                        User_RegisterForm registerForm = new User_RegisterForm(isBindQQ: true, qqUserinfo: qqUserResult.qqUserInfo);
+                        User_RegisterForm registerForm = new User_RegisterForm(isBindQQ: true, qqUserInfo: qqUserResult.qqUserInfo);
                         registerForm.ShowDialog();
                         if (registerForm.dialogResult != DialogResult.OK || !registerForm.isBindQQ)
                             return;

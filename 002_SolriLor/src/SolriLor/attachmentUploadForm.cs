@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using Pellerio;
-using Pellerio.AsyncRequest;
+using static Pellerio.AsyncRequest;
 using System;
 using System.Collections.Generic;
 using System.IO;
