@@ -20,12 +20,18 @@ namespace ShopServer
             ["list"] = LiveList(s).Where(i => !buyers || i.IsView == 1).Select(i => ItemJson(i)).ToArray(),
         };
 
-        /// <summary>After each live change: {"type":"live", …NewLiveItem fields} to every socket (the seller's form and the buyers' players).</summary>
-        static void PushLive(ShopRec s)
+        static readonly Dictionary<int, int> PushedIsLive = new();
+
+        /// <summary>After each live change: {"type":"live", …NewLiveItem fields} to every socket (the seller's form and the buyers' players).
+        /// is_live goes with the gateway's pushes and when the state changed since the last push; a list change alone leaves it out
+        /// (the client then updates only the list: PublicElement.setLiveInfo, LiveItemManagerForm.setComponentStatus).</summary>
+        static void PushLive(ShopRec s, bool state = false)
         {
             s.LiveChanged = Now;
             var d = new Dictionary<string, object> { ["type"] = "live" };
             foreach (var kv in LiveJson(s, false)) d[kv.Key] = kv.Value;
+            if (!state && PushedIsLive.GetValueOrDefault(s.Id) == s.IsLive) d.Remove("is_live");
+            PushedIsLive[s.Id] = s.IsLive;
             Push(null, d);
         }
 
@@ -83,8 +89,10 @@ namespace ShopServer
                     if (pos == 0) { ClearLive(it); Renumber(s); msg = "已从直播列表移除。"; }
                     else
                     {
+                        // sort_live n puts the item before the one now numbered n (LiveItemManagerForm.排序: the number of the item at the
+                        // typed row, plus one when moving down).
                         var order = LiveList(s).Where(i => i != it).ToList();
-                        order.Insert(Math.Min(pos - 1, order.Count), it);
+                        order.Insert(order.Count(i => i.SortLive < pos), it);
                         it.SortLiveTime = Now;
                         Renumber(s, order);
                         msg = $"已排到第{it.SortLive}位。";
@@ -113,7 +121,7 @@ namespace ShopServer
                 var s = MyShop(r);
                 if (!ShopOpen(s)) throw new Fail("店铺当前状态不能直播。");
                 s.IsLive = r["is_live"] == "1" ? 1 : 0;
-                PushLive(s);
+                PushLive(s, true);
                 return Ok(s.IsLive == 1 ? "开播通知已推送。" : "直播已结束。");
             });
         }

@@ -28,6 +28,8 @@ namespace SolriLor
             this.label5 = new System.Windows.Forms.Label();
             this.comboBox5 = new System.Windows.Forms.ComboBox();
             this.selectButton = new System.Windows.Forms.Button();
+            this.transferButton = new System.Windows.Forms.Button();
+            this.transferRecordButton = new System.Windows.Forms.Button();
             this.linkLabel1 = new System.Windows.Forms.RichTextBox();
             this.listView1 = new Pellerio.MSListView();
             this.SuspendLayout();
@@ -136,6 +138,26 @@ namespace SolriLor
             this.selectButton.UseVisualStyleBackColor = true;
             this.selectButton.Click += new System.EventHandler(this.selectButton_Click);
             // 
+            // transferButton
+            // 
+            this.transferButton.Location = new System.Drawing.Point(500, 65);
+            this.transferButton.Name = "transferButton";
+            this.transferButton.Size = new System.Drawing.Size(75, 23);
+            this.transferButton.TabIndex = 12;
+            this.transferButton.Text = "提现(&T)";
+            this.transferButton.UseVisualStyleBackColor = true;
+            this.transferButton.Click += new System.EventHandler(this.transferButton_Click);
+            // 
+            // transferRecordButton
+            // 
+            this.transferRecordButton.Location = new System.Drawing.Point(581, 65);
+            this.transferRecordButton.Name = "transferRecordButton";
+            this.transferRecordButton.Size = new System.Drawing.Size(90, 23);
+            this.transferRecordButton.TabIndex = 13;
+            this.transferRecordButton.Text = "转账记录(&R)";
+            this.transferRecordButton.UseVisualStyleBackColor = true;
+            this.transferRecordButton.Click += new System.EventHandler(this.transferRecord_Click);
+            // 
             // linkLabel1
             // 
             this.linkLabel1.Location = new System.Drawing.Point(20, 375);
@@ -165,6 +187,8 @@ namespace SolriLor
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(931, 488);
             this.Controls.Add(this.linkLabel1);
+            this.Controls.Add(this.transferRecordButton);
+            this.Controls.Add(this.transferButton);
             this.Controls.Add(this.selectButton);
             this.Controls.Add(this.comboBox5);
             this.Controls.Add(this.label5);
@@ -202,6 +226,8 @@ namespace SolriLor
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.ComboBox comboBox5;
         private System.Windows.Forms.Button selectButton;
+        private System.Windows.Forms.Button transferButton;
+        private System.Windows.Forms.Button transferRecordButton;
         private System.Windows.Forms.RichTextBox linkLabel1;
     }
 }

@@ -517,7 +517,7 @@ namespace SolriLor
                 // instead.
                 int liveSortIndex = this.msListView1.Items[newIndex - 1]?.Tag is ClassData.Item wItem ? wItem.sort_live : newIndex;
                 if (oldIndex < newIndex)
-                { liveSortIndex += 2; }//顺序移动了，补差值
+                { liveSortIndex += 1; }//顺序移动了，补差值
 
                 liveSort(this.msListView1.FocusedItem, liveSortIndex);
             }

@@ -38,6 +38,7 @@ namespace SolriLor
             this.shopMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.shopInfoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.soldItemToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.itemManagerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.billsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.liveItemToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.liveMenu = new System.Windows.Forms.ToolStripMenuItem();
@@ -207,6 +208,7 @@ namespace SolriLor
             // 
             this.shopMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.shopInfoToolStripMenuItem,
+            this.itemManagerToolStripMenuItem,
             this.soldItemToolStripMenuItem,
             this.billsToolStripMenuItem,
             this.liveItemToolStripMenuItem});
@@ -218,6 +220,12 @@ namespace SolriLor
             this.shopInfoToolStripMenuItem.Name = "shopInfoToolStripMenuItem";
             this.shopInfoToolStripMenuItem.Text = "我的店铺(&I)";
             this.shopInfoToolStripMenuItem.Click += new System.EventHandler(this.shopInfoToolStripMenuItem_Click);
+            // 
+            // itemManagerToolStripMenuItem
+            // 
+            this.itemManagerToolStripMenuItem.Name = "itemManagerToolStripMenuItem";
+            this.itemManagerToolStripMenuItem.Text = "商品管理(&G)";
+            this.itemManagerToolStripMenuItem.Click += new System.EventHandler(this.itemManagerToolStripMenuItem_Click);
             // 
             // soldItemToolStripMenuItem
             // 
@@ -407,6 +415,7 @@ namespace SolriLor
         private System.Windows.Forms.ToolStripMenuItem shopMenu;
         private System.Windows.Forms.ToolStripMenuItem shopInfoToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem soldItemToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem itemManagerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem billsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem liveItemToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem liveMenu;

@@ -57,6 +57,7 @@ namespace SolriLor
             MsgControl.webSocketCon.connect(false);
             getItemLive();
             getItemList();
+            restoreLogin();
             if (webMSGPending)
             {
                 openWebMSG();
@@ -92,6 +93,54 @@ namespace SolriLor
                     openWebMSG();
                 }
             }));
+        }
+
+        /// <summary>
+        /// 用保存的登录信息恢复会话：先更新授权token，再获取用户信息；token被拒绝时（前台自动登录）请用户输入密码
+        /// </summary>
+        private void restoreLogin()
+        {
+            Dictionary<string, string> info = PublicElement.readLoginInfo();
+            if (info == null || String.IsNullOrEmpty(info["token"]))
+            {
+                return;
+            }
+            myUser.uid = info["uid"];
+            myUser.username = info["username"];
+            myUser.access_token = info["token"];
+            myUser.isLogin = true;
+            myUser.getToken((cbData) =>
+            {
+                User.RefreshToken token = null;
+                try
+                {
+                    token = JsonConvert.DeserializeObject<User.RefreshToken>(cbData.content);
+                }
+                catch
+                {
+                }
+                myUser = newUser();
+                if (token == null)
+                {
+                    return;
+                }
+                if (token.errno == 0)
+                {
+                    myUser.uid = info["uid"];
+                    myUser.username = info["username"];
+                    myUser.access_token = token.access_token;
+                    myUser.isLogin = true;
+                    PublicElement.writeLoginInfo(info["username"], info["uid"], token.access_token);
+                    invalid_getMyInfo(() => InitializeLogin(myUser));
+                    return;
+                }
+                ResetTokenForm resetTokenForm = new ResetTokenForm(info["username"]);
+                if (resetTokenForm.ShowDialog() == DialogResult.OK)
+                {
+                    PublicElement.writeLoginInfo(myUser.username, myUser.uid, myUser.access_token);
+                    InitializeLogin(myUser);
+                }
+            });
         }
 
         /// <summary>
@@ -520,6 +569,11 @@ namespace SolriLor
                 return;
             }
             getShopInfo(() => new Shop_Info().ShowDialog());
+        }
+
+        private void itemManagerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new ItemManagerForm().ShowDialog();
         }
 
         private void soldItemToolStripMenuItem_Click(object sender, EventArgs e)

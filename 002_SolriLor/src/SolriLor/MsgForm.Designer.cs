@@ -20,6 +20,7 @@ namespace SolriLor
             this.msgContentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.delMsgToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.listView1 = new Pellerio.MSListView();
+            this.msgSetingButton = new System.Windows.Forms.Button();
             this.contextMenuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -67,12 +68,23 @@ namespace SolriLor
             this.listView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listView1_KeyDown);
             this.listView1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listView1_MouseDoubleClick);
             // 
+            // msgSetingButton
+            // 
+            this.msgSetingButton.Location = new System.Drawing.Point(12, 17);
+            this.msgSetingButton.Name = "msgSetingButton";
+            this.msgSetingButton.Size = new System.Drawing.Size(100, 23);
+            this.msgSetingButton.TabIndex = 1;
+            this.msgSetingButton.Text = "消息设置(&S)";
+            this.msgSetingButton.UseVisualStyleBackColor = true;
+            this.msgSetingButton.Click += new System.EventHandler(this.msgSetingButton_Click);
+            // 
             // MsgForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(739, 650);
             this.Controls.Add(this.listView1);
+            this.Controls.Add(this.msgSetingButton);
             this.KeyPreview = true;
             this.Name = "MsgForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -87,6 +99,7 @@ namespace SolriLor
         }
 
         private Pellerio.MSListView listView1;
+        private System.Windows.Forms.Button msgSetingButton;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem msgContentToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem delMsgToolStripMenuItem;

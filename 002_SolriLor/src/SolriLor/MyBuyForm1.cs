@@ -53,6 +53,7 @@ namespace SolriLor
             {
                 form = new MyBuyForm1();
                 form.ShowDialog();
+                form.Dispose();
             }
             else
             {

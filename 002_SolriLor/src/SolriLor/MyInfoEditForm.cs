@@ -153,6 +153,26 @@ namespace SolriLor
         /// <param name="qqNum">QQ号码</param>
         private void submitMyInfo(string rawpwd, string newpwd, string email, string sex, string birthday, string mobile, string phoneCode, string qqNum)
         {
+            MainForm.myUser.editInfo(rawpwd, newpwd, email, sex, birthday, mobile, phoneCode, qqNum, (cbData) =>
+            {
+                try
+                {
+                    Json_Errmsg jsonObj = Newtonsoft.Json.JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
+                    if (jsonObj.errno != 0)
+                    {
+                        MessageBox.Show(jsonObj.errmsg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
+                    MessageBox.Show(jsonObj.errmsg, "ok", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    // The caller (MyInfoForm) reloads myUser when the dialog reports OK.
+                    dialogResult = DialogResult.OK;
+                    this.Close();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
+            });
         }
 
         private void birthdayComboBox_SelectedIndexChanged(object sender, EventArgs e)

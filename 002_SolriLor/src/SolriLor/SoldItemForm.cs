@@ -362,12 +362,11 @@ namespace SolriLor
                     //退款
                     确认退款toolStripMenuItem.Visible = true;
                     break;
-                // Completed and closed orders get only the details item here. The delete item
-                // stays hidden although its handler accepts these two states.
                 case "4":
                     //交易完成
                 case "5":
                     //关闭交易
+                    删除记录toolStripMenuItem.Visible = true;
                     break;
                 default:
                     break;

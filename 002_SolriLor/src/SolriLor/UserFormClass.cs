@@ -285,6 +285,7 @@ namespace SolriLor
                     {
                         MainForm.form.InitializeLogin(user);
                         bool _autoLogin = (bool)cbData.moreData;//获取自动登录状态
+                        if (_autoLogin) PublicElement.writeLoginInfo(user.username, user.uid, user.access_token);
                         this.Close();
                     }
                     else

@@ -1,0 +1,38 @@
+using System;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using SolriLor;
+using Xunit;
+
+namespace SolriLor.Tests
+{
+    /// <summary>S23 push: the websocket binds the logged-in user and hands a new message to MsgControl.</summary>
+    [Collection("shop")]
+    public class PushTests
+    {
+        private readonly ShopFixture fx;
+
+        public PushTests(ShopFixture fx)
+        {
+            this.fx = fx;
+        }
+
+        [Fact]
+        public void NewMessagePush_IsQueuedForItsSender()
+        {
+            fx.Login("buyer2", "buyer123");
+            fx.WaitFor(() => MsgControl.webSocketCon.isAvailable && MsgControl.webSocketCon.clientID != "");
+            // The bind request is asynchronous; it is done once a message pushed to the user arrives.
+            var seller = JObject.Parse(ShopFixture.Post("index/login", "username=seller&password=seller123"));
+            string auth = $"uid={seller["uid"]}&username=seller&access_token={seller["access_token"]}&client=pc";
+            fx.WaitFor(() =>
+            {
+                ShopFixture.Post("My/msgadd", $"{auth}&touid={MainForm.myUser.uid}&subject=&message=" + Uri.EscapeDataString("你好"));
+                System.Threading.Thread.Sleep(500);
+                return fx.Ui(() => MsgControl.newMsgList.Any(m => m.touid == seller["uid"].ToString()));
+            });
+            var msg = fx.Ui(() => MsgControl.newMsgList.First(m => m.touid == seller["uid"].ToString()));
+            Assert.Equal(("seller", "你好"), (msg.tousername, msg.message));
+        }
+    }
+}
