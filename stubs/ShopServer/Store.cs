@@ -107,8 +107,8 @@ namespace ShopServer
             U(6, "buyer2", "buyer123", 1, "13900000006", "女", "1993-4-8", "10006");
             U(7, "newbie", "newbie123", -1, "");
             nextId = 100;
-            var s1 = new ShopRec { Id = 1, Uid = 3, Name = "小明数码专营店", Desc = "正品数码配件，七天无理由退换。", Location = "广东省深圳市南山区", Mobile = "13800000003", QQ = "10003", Email = "seller@example.cn", Wx = "xiaoming_shop", Account = "seller@alipay.example", Contact = "王小明", Idcard = "440305198808080011", Domain = "xiaoming", Deposit = 1000, Createtime = t0, Updatetime = t0 };
-            var s2 = new ShopRec { Id = 2, Uid = 4, Name = "阿花服饰小铺", Desc = "原创设计女装，当季新款。", Location = "浙江省杭州市西湖区", Mobile = "13800000004", QQ = "10004", Email = "seller2@example.cn", Wx = "ahua_fz", Account = "seller2@alipay.example", Contact = "李阿花", Idcard = "330106199005060022", Domain = "ahua", Deposit = 500, Createtime = t0, Updatetime = t0 };
+            var s1 = new ShopRec { Id = 1, Uid = 3, Name = "小明数码专营店", Desc = "正品数码配件，七天无理由退换。", Location = "广东省深圳市南山区", Mobile = "13800000003", QQ = "10003", Email = "seller@example.cn", Wx = "xiaoming_shop", Account = "seller@alipay.example", Contact = "王小明", Idcard = "440305198808080012", Domain = "xiaoming", Deposit = 1000, Createtime = t0, Updatetime = t0 };
+            var s2 = new ShopRec { Id = 2, Uid = 4, Name = "阿花服饰小铺", Desc = "原创设计女装，当季新款。", Location = "浙江省杭州市西湖区", Mobile = "13800000004", QQ = "10004", Email = "seller2@example.cn", Wx = "ahua_fz", Account = "seller2@alipay.example", Contact = "李阿花", Idcard = "330106199005060020", Domain = "ahua", Deposit = 500, Createtime = t0, Updatetime = t0 };
             Shops.Add(s1); Shops.Add(s2);
             UserById(3).Isseller = 1; UserById(4).Isseller = 1;
             AddPhoto(3, "shop", 1, 0, "店铺logo", MakePng(120, 120, 0x3070c0, 1));

@@ -46,7 +46,7 @@ namespace SolriLor.Tests
 
         private void answer()
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToArray())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox") && f.DialogResult == DialogResult.None).ToArray())
             {
                 string text = f.Text + ": " + f.GetType().GetField("msgbox_text", Any)?.GetValue(f);
                 fx.Boxes.Enqueue(text);
@@ -80,6 +80,7 @@ namespace SolriLor.Tests
             Ui(() =>
             {
                 var row = lv.Items.Cast<ListViewItem>().First(match);
+                lv.Focus();
                 lv.SelectedItems.Clear();
                 row.Selected = true;
                 row.Focused = true;
@@ -290,15 +291,21 @@ namespace SolriLor.Tests
             var lv = F<MSListView>(my, "msListView1");
             Func<string, Func<ListViewItem, bool>> order = id => r => (r.Tag as User.OrderItemList.List)?.id == id;
             Func<string, string> state = id => fx.Ui(() => lv.Items.Cast<ListViewItem>().FirstOrDefault(order(id))?.Text);
-            Action<int> tab = i => Ui(() => { F<TabControl>(my, "orderTabControl").SelectedIndex = i; Call(my, "orderTabControl_Click"); });
+            // Picks tab i until order id shows there as text (a reload still under way may answer last).
+            Action<int, string, string> tab = (i, id, text) => fx.WaitFor(() =>
+            {
+                Ui(() => { F<TabControl>(my, "orderTabControl").SelectedIndex = i; Call(my, "orderTabControl_Click"); });
+                for (int n = 0; n < 20 && state(id) != text; n++) System.Threading.Thread.Sleep(100);
+                return state(id) == text;
+            });
             Action<string> menu = m => Later(() => Call(my, m + "_Click"));
 
             // All orders: a page of ten, the next one behind the pager row.
             Focus(lv, r => r.Text == "下一页(2)");
             Ui(() => ShopFixture.Call(my, "enter"));
-            fx.WaitFor(() => Rows(lv).Contains("上一页(1)") && Rows(lv).Count(r => r == "待付款") == 2);
+            fx.WaitFor(() => Rows(lv).Contains("上一页(1)") && !fx.Ui(() => lv.Items.Cast<ListViewItem>().Any(order(a))));
 
-            tab(1);
+            tab(1, a, "待付款");
             Focus(lv, order(a));
             menu("立即付款toolStripMenuItem");
             var select = Open<Buy_SelectPaymentModeForm>();
@@ -309,7 +316,7 @@ namespace SolriLor.Tests
             menu("关闭交易toolStripMenuItem");
             fx.WaitFor(() => state(b) == null);
             ShopFixture.Post("../test/paid", "solditemid=" + a);
-            tab(2);
+            tab(2, a, "待发货");
             Focus(lv, order(a));
 
             menu("退款toolStripMenuItem");
@@ -318,15 +325,15 @@ namespace SolriLor.Tests
             Ui(() => Call(refund, "submitButton_Click"));
             WaitBox(mark, "退款原因需在1到100字以内");
             Ui(() => { F<RichTextBox>(refund, "refund_reasonRichTextBox").Text = "不想要了"; Call(refund, "submitButton_Click"); });
-            tab(0);
-            fx.WaitFor(() => state(a) == "待退款");
+            fx.WaitFor(() => state(a) == null);
+            tab(0, a, "待退款");
             Focus(lv, order(a));
             menu("取消退款toolStripMenuItem");
             fx.WaitFor(() => state(a) == "待发货");
 
             var seller = JObject.Parse(ShopFixture.Post("index/login", "username=seller&password=seller123"));
             ShopFixture.Post("myshop/ship", $"uid={seller["uid"]}&username=seller&access_token={seller["access_token"]}&id={a}&express=" + Uri.EscapeDataString("顺丰速运 SF1234567"));
-            tab(3);
+            tab(3, a, "已发货");
             Focus(lv, order(a));
             menu("物流查询toolStripMenuItem");
             var express = Open<ContentForm>(f => f.Text == "快递信息");
@@ -341,16 +348,18 @@ namespace SolriLor.Tests
             menu("确认收货toolStripMenuItem");
             var roger = Open<RogerForm>();
             Ui(() => { F<ComboBox>(roger, "serviceComboBox").SelectedItem = "4"; Call(roger, "submitButton_Click"); });
-            tab(4);
+            fx.WaitFor(() => state(a) == null);
+            tab(5, a, "交易完成");
             Focus(lv, order(a));
             Later(() => ShopFixture.Call(my, "enter"));
             var detail = Open<ContentForm>(f => f.Text.EndsWith("订单详情"));
             Assert.Contains("订单状态： 交易完成", fx.Ui(() => F<RichTextBox>(detail, "contentRichTextBox").Text));
             Close(detail);
+            Focus(lv, order(a));
             menu("删除记录toolStripMenuItem");
             fx.WaitFor(() => state(a) == null);
 
-            tab(5);
+            tab(6, b, "关闭交易");
             Focus(lv, order(b));
             menu("再次购买ToolStripMenuItem");
             Close(Open<ItemDetailForm>());

@@ -33,20 +33,19 @@ namespace SolriLor.Tests
             fx.Ui(() => { timer.Start(); fx.Main.BeginInvoke(poll); try { act(); } finally { timer.Dispose(); } return 0; });
         }
 
-        /// <summary>Runs act answering its confirmations with 是; again if the fixture closed one first.</summary>
-        private void yes(Action act, int boxes = 1)
+        /// <summary>Runs act answering its confirmation with 是: a call posted first runs in the box's loop before the fixture's timer can close it.</summary>
+        private void yes(Action act)
         {
-            for (int n = 0, tries = 0; n < boxes && tries < 3; tries++)
+            bool running = true, answered = false;
+            Action poll = null;
+            poll = () =>
             {
-                n = 0;
-                answering(act, f =>
-                {
-                    if (f.GetType().Name != "MessageBoxForm") return false;
-                    n++;
-                    ShopFixture.Call(f, "YesClick", null, EventArgs.Empty);
-                    return true;
-                });
-            }
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) { answered = true; ShopFixture.Call(box, "YesClick", null, EventArgs.Empty); }
+                else if (running) fx.Main.BeginInvoke(poll);
+            };
+            fx.Ui(() => { fx.Main.BeginInvoke(poll); try { act(); } finally { running = false; } return 0; });
+            Assert.True(answered);
         }
 
         /// <summary>Answers 排序's InputBox with each of inputs in turn.</summary>
@@ -101,9 +100,12 @@ namespace SolriLor.Tests
             return form;
         }
 
-        private void close(LiveItemManagerForm form)
+        /// <summary>Runs body on the form openWithItems gives, closing it (without the still-live prompt) even when body fails.</summary>
+        private void withForm(Action<LiveItemManagerForm> body)
         {
-            fx.Ui(() => { LiveItemManagerForm.closeForm(); return 0; });
+            var form = openWithItems();
+            try { body(form); }
+            finally { fx.Ui(() => { LiveItemManagerForm.closeForm(); return 0; }); }
         }
 
         private static string auth(string user)
@@ -132,35 +134,36 @@ namespace SolriLor.Tests
         [Fact]
         public void LiveSelling_AddSortStart_EditWhileLive_End()
         {
-            var form = openWithItems();
-            string before = ids(form);
-            sort(form, 2, "1");
-            var order = before.Split(',');
-            string local = string.Join(",", new[] { order[2], order[0], order[1] });
-            Assert.Equal(local, ids(form));
+            withForm(form =>
+            {
+                string before = ids(form);
+                sort(form, 2, "1");
+                var order = before.Split(',');
+                string local = string.Join(",", new[] { order[2], order[0], order[1] });
+                Assert.Equal(local, ids(form));
 
-            click(form, "开播Button_Click");
-            fx.WaitFor(() => online(form) && ids(form) == local);
+                click(form, "开播Button_Click");
+                fx.WaitFor(() => online(form) && ids(form) == local);
 
-            sort(form, 0, "3");
-            string moved = string.Join(",", new[] { order[0], order[1], order[2] });
-            fx.WaitFor(() => ids(form) == moved);
+                sort(form, 0, "3");
+                string moved = string.Join(",", new[] { order[0], order[1], order[2] });
+                fx.WaitFor(() => ids(form) == moved);
 
-            click(form, "隐显商品ToolStripMenuItem_Click", 0);
-            fx.WaitFor(() => shown(form)[0].StartsWith(order[0] + ":隐藏 "));
-            click(form, "讲解中ToolStripMenuItem_Click", 1);
-            fx.WaitFor(() => shown(form)[1].StartsWith(order[1] + ":[讲解中] "));
-            click(form, "隐藏全部ToolStripMenuItem_Click");
-            fx.WaitFor(() => shown(form).All(s => s.Contains(":隐藏 ")));
-            yes(() => { rows(form).Items[2].Focused = true; ShopFixture.Call(form, "删除ToolStripMenuItem_Click", null, EventArgs.Empty); });
-            fx.WaitFor(() => ids(form) == order[0] + "," + order[1]);
-            yes(() => ShopFixture.Call(form, "清空ToolStripMenuItem_Click", null, EventArgs.Empty));
-            fx.WaitFor(() => ids(form) == "" && PublicElement.liveInfo.list?.Length == 0);
-            Assert.True(online(form));
+                click(form, "隐显商品ToolStripMenuItem_Click", 0);
+                fx.WaitFor(() => shown(form)[0].StartsWith(order[0] + ":隐藏 "));
+                click(form, "讲解中ToolStripMenuItem_Click", 1);
+                fx.WaitFor(() => shown(form)[1].StartsWith(order[1] + ":[讲解中] "));
+                click(form, "隐藏全部ToolStripMenuItem_Click");
+                fx.WaitFor(() => shown(form).All(s => s.Contains(":隐藏 ")));
+                yes(() => { rows(form).Items[2].Focused = true; ShopFixture.Call(form, "删除ToolStripMenuItem_Click", null, EventArgs.Empty); });
+                fx.WaitFor(() => ids(form) == order[0] + "," + order[1]);
+                yes(() => ShopFixture.Call(form, "清空ToolStripMenuItem_Click", null, EventArgs.Empty));
+                fx.WaitFor(() => ids(form) == "" && PublicElement.liveInfo.list?.Length == 0);
+                Assert.True(online(form));
 
-            yes(() => ShopFixture.Call(form, "结束直播Button_Click", null, EventArgs.Empty));
-            fx.WaitFor(() => fx.Ui(() => !ShopFixture.Field<bool>(form, "online") && ShopFixture.Field<Button>(form, "开播Button").Visible));
-            close(form);
+                yes(() => ShopFixture.Call(form, "结束直播Button_Click", null, EventArgs.Empty));
+                fx.WaitFor(() => fx.Ui(() => !ShopFixture.Field<bool>(form, "online") && ShopFixture.Field<Button>(form, "开播Button").Visible));
+            });
         }
 
         [Fact]
@@ -170,13 +173,15 @@ namespace SolriLor.Tests
             fx.WaitFor(() => MsgControl.webSocketCon.isAvailable);
             try
             {
-                gateway("seller", "1");
+                gateway("seller2", "1");
                 fx.WaitFor(() => PublicElement.liveInfo.is_live == 1 && fx.Ui(() => LivePlayer.isPlaying));
-                Assert.Equal("http://shop-api.example/live/stream/1.flv", fx.Ui(() => player().nowMediaPath));
+                Assert.Equal("http://shop-api.example/live/stream/2.flv", fx.Ui(() => player().nowMediaPath));
                 menu("upVolumeToolStripMenuItem_Click");
                 Assert.Equal(120, fx.Ui(() => player().volume));
                 menu("downVolumeToolStripMenuItem_Click");
                 Assert.Equal(100, fx.Ui(() => player().volume));
+                // initPlay's own loop sets the stream's first mute state 200 ms after it starts; nothing shows when it is done.
+                System.Threading.Thread.Sleep(400);
                 menu("muteToolStripMenuItem_Click");
                 Assert.True(fx.Ui(() => LivePlayer.isMute));
                 menu("stopLiveToolStripMenuItem_Click");
@@ -187,7 +192,7 @@ namespace SolriLor.Tests
             }
             finally
             {
-                gateway("seller", "");
+                gateway("seller2", "");
                 fx.Ui(() => { Application.OpenForms.OfType<PlayerForm>().ToList().ForEach(f => f.Close()); LivePlayer.stop(); return 0; });
             }
         }
@@ -199,18 +204,18 @@ namespace SolriLor.Tests
             fx.WaitFor(() => MsgControl.webSocketCon.isAvailable);
             try
             {
-                gateway("seller", "1");
-                fx.WaitFor(() => PublicElement.liveInfo.is_live == 1 && PublicElement.liveInfo.url.EndsWith("/1.flv"));
-                ShopFixture.Post("myshop/tops", auth("seller") + "&json_data=" + Uri.EscapeDataString("[{\"itemid\":2}]"));
-                fx.WaitFor(() => PublicElement.liveInfo.list?.Select(i => i.id).SequenceEqual(new[] { "2" }) == true);
+                gateway("seller2", "1");
+                fx.WaitFor(() => PublicElement.liveInfo.is_live == 1 && PublicElement.liveInfo.url.EndsWith("/2.flv"));
+                ShopFixture.Post("myshop/tops", auth("seller2") + "&json_data=" + Uri.EscapeDataString("[{\"itemid\":12}]"));
+                fx.WaitFor(() => PublicElement.liveInfo.list?.Select(i => i.id).SequenceEqual(new[] { "12" }) == true);
                 Assert.Equal(1, PublicElement.liveInfo.is_live);
                 Assert.False(fx.Ui(() => LivePlayer.isPlaying));
-                gateway("seller", "");
+                gateway("seller2", "");
                 fx.WaitFor(() => PublicElement.liveInfo.is_live == 0);
             }
             finally
             {
-                ShopFixture.Post("myshop/topclear", auth("seller"));
+                ShopFixture.Post("myshop/topclear", auth("seller2"));
                 fx.Ui(() => { PublicElement.writeIsAutoPlayLive(true); return 0; });
             }
         }
@@ -218,35 +223,37 @@ namespace SolriLor.Tests
         [Fact]
         public void Sort_RefusesPositionOutOfRange_MovesUpWhileLive()
         {
-            var form = openWithItems();
-            string[] order = ids(form).Split(',');
-            sort(form, 0, "4", "0", "2");
-            string local = string.Join(",", order[1], order[0], order[2]);
-            Assert.Equal(local, ids(form));
-            Assert.Contains(fx.Boxes, b => b.Contains("插入的位置不能大于商品总数3或小于1"));
+            withForm(form =>
+            {
+                string[] order = ids(form).Split(',');
+                sort(form, 0, "4", "0", "2");
+                string local = string.Join(",", order[1], order[0], order[2]);
+                Assert.Equal(local, ids(form));
+                Assert.Contains(fx.Boxes, b => b.Contains("插入的位置不能大于商品总数3或小于1"));
 
-            click(form, "开播Button_Click");
-            fx.WaitFor(() => online(form) && ids(form) == local);
-            sort(form, 2, "1");
-            fx.WaitFor(() => ids(form) == string.Join(",", order[2], order[1], order[0]));
-            yes(() => ShopFixture.Call(form, "结束直播Button_Click", null, EventArgs.Empty), 2);
-            fx.WaitFor(() => !online(form) && ids(form) == "");
-            close(form);
+                click(form, "开播Button_Click");
+                fx.WaitFor(() => online(form) && ids(form) == local);
+                sort(form, 2, "1");
+                fx.WaitFor(() => ids(form) == string.Join(",", order[2], order[1], order[0]));
+                yes(() => ShopFixture.Call(form, "LeaveLive", new object[] { null }));
+                fx.WaitFor(() => !online(form) && ids(form) == "");
+            });
         }
 
         [Fact]
         public void Removal_BeforeLiveStaysLocal_FocusTakesTheNextRow()
         {
-            var form = openWithItems();
-            string[] order = ids(form).Split(',');
-            yes(() => { rows(form).Items[1].Focused = true; ShopFixture.Call(form, "删除ToolStripMenuItem_Click", null, EventArgs.Empty); });
-            Assert.Equal(order[0] + "," + order[2], ids(form));
-            Assert.Equal(1, fx.Ui(() => rows(form).FocusedItem.Index));
-            yes(() => ShopFixture.Call(form, "删除ToolStripMenuItem_Click", null, EventArgs.Empty));
-            Assert.Equal(order[0], ids(form));
-            Assert.Equal(0, fx.Ui(() => rows(form).FocusedItem.Index));
-            Assert.Empty(JObject.Parse(ShopFixture.Post("myshop/itemlive", auth("seller2")))["list"]);
-            close(form);
+            withForm(form =>
+            {
+                string[] order = ids(form).Split(',');
+                yes(() => { rows(form).Items[1].Focused = true; ShopFixture.Call(form, "删除ToolStripMenuItem_Click", null, EventArgs.Empty); });
+                Assert.Equal(order[0] + "," + order[2], ids(form));
+                Assert.Equal(1, fx.Ui(() => rows(form).FocusedItem.Index));
+                yes(() => ShopFixture.Call(form, "删除ToolStripMenuItem_Click", null, EventArgs.Empty));
+                Assert.Equal(order[0], ids(form));
+                Assert.Equal(0, fx.Ui(() => rows(form).FocusedItem.Index));
+                Assert.Empty(JObject.Parse(ShopFixture.Post("myshop/itemlive", auth("seller2")))["list"]);
+            });
         }
 
         [Fact]

@@ -105,7 +105,7 @@ namespace SolriLor
             // mobileTextBox
             //
             this.mobileTextBox.AccessibleName = "手机号码： (必填)";
-            this.mobileTextBox.Location = new System.Drawing.Point(86, 204);
+            this.mobileTextBox.Location = new System.Drawing.Point(86, 169);
             this.mobileTextBox.MaxLength = 11;
             this.mobileTextBox.Name = "mobileTextBox";
             this.mobileTextBox.Size = new System.Drawing.Size(169, 21);
@@ -152,7 +152,7 @@ namespace SolriLor
             // phoneCodeTextBox
             //
             this.phoneCodeTextBox.AccessibleName = "验证码： (请输入手机接收的短信验证码)";
-            this.phoneCodeTextBox.Location = new System.Drawing.Point(86, 169);
+            this.phoneCodeTextBox.Location = new System.Drawing.Point(86, 204);
             this.phoneCodeTextBox.MaxLength = 6;
             this.phoneCodeTextBox.Name = "phoneCodeTextBox";
             this.phoneCodeTextBox.Size = new System.Drawing.Size(167, 21);

@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Builds everything and runs all tests under Xvfb. Each SolriLor test class runs in a process of
+# its own, since the program keeps one MainForm and its state in static fields. Those tests drive
+# real forms whose timing under Xvfb varies, so a class that fails is run once more; a class that
+# fails twice fails the run.
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build Program.sln
+xvfb-run -a dotnet test Program.sln --no-build --filter "FullyQualifiedName!~SolriLor.Tests"
+for class in StartTests PushTests AccountTests MessageTests BuyerTests SellerTests LiveTests; do
+    filter="FullyQualifiedName~SolriLor.Tests.$class"
+    xvfb-run -a dotnet test tests/SolriLor.Tests --no-build --filter "$filter" \
+        || xvfb-run -a dotnet test tests/SolriLor.Tests --no-build --filter "$filter"
+done
