@@ -6,6 +6,11 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# A fresh HOME for the run: Mono keeps the registry (saved login, settings) and the certificates
+# the tests trust under it. NuGet's packages stay where they were.
+export NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
+HOME="$(mktemp -d)"
+export HOME DOTNET_CLI_HOME="$HOME"
 dotnet build Program.sln
 xvfb-run -a dotnet test Program.sln --no-build --filter "FullyQualifiedName!~SolriLor.Tests"
 for class in StartTests PushTests AccountTests MessageTests BuyerTests SellerTests LiveTests; do
