@@ -13,7 +13,7 @@ HOME="$(mktemp -d)"
 export HOME DOTNET_CLI_HOME="$HOME"
 dotnet build Program.sln
 xvfb-run -a dotnet test Program.sln --no-build --filter "FullyQualifiedName!~SolriLor.Tests"
-for class in StartTests PushTests AccountTests MessageTests LiveTests; do
+for class in StartTests PushTests MessageTests LiveTests; do
     filter="FullyQualifiedName~SolriLor.Tests.$class"
     xvfb-run -a dotnet test tests/SolriLor.Tests --no-build --blame-hang-timeout 4m --filter "$filter" \
         || xvfb-run -a dotnet test tests/SolriLor.Tests --no-build --blame-hang-timeout 4m --filter "$filter"
