@@ -91,7 +91,8 @@ namespace ShopServer
             {
                 var c = l.AcceptTcpClient();
                 c.NoDelay = true;
-                _ = Task.Run(() => Serve(c));
+                // A thread per connection: kept-alive connections and sockets block in reads, which would starve the pool.
+                new System.Threading.Thread(() => Serve(c)) { IsBackground = true }.Start();
             }
         }
 

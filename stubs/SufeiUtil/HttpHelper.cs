@@ -62,7 +62,7 @@ namespace SufeiUtil
         }
 
         /// <summary>
-        /// Sends on a worker thread and hands the result to callback once; a request cancelled by CancelAsync gives no callback.
+        /// Sends on a thread of its own and hands the result to callback once; a request cancelled by CancelAsync gives no callback.
         /// </summary>
         public void GetHtmlAsync(HttpItem item, Action<HttpResult> callback)
         {
@@ -80,7 +80,8 @@ namespace SufeiUtil
             {
                 pending.Add(p);
             }
-            ThreadPool.QueueUserWorkItem(o =>
+            // A thread of its own: a send blocks while it waits, and Mono's HttpWebRequest needs pool threads to finish it.
+            new Thread(() =>
             {
                 HttpResult result = failed ?? (p.cancelled ? null : send(item, p.request));
                 bool cancelled;
@@ -91,7 +92,7 @@ namespace SufeiUtil
                 }
                 if (!cancelled && callback != null)
                     callback(result);
-            });
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>

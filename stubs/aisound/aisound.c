@@ -1,4 +1,4 @@
-/* Stand-in for the Aisound TTS engine (aisound.dll): speaks through libespeak-ng, plays to ALSA or, without a sound card, in real time to nowhere. */
+/* Stand-in for the Aisound TTS engine (aisound.dll): speaks through libespeak-ng, plays in real time to ALSA or, without a sound card, to nowhere. */
 #define _GNU_SOURCE
 #include <espeak-ng/speak_lib.h>
 #include <pthread.h>
@@ -104,16 +104,14 @@ static int play(int my)
             if (r < 0)
                 pcm_recover(h, (int)r, 1);
         }
-        else
+        /* Real time also when the device takes the sound at once (ALSA's null device). */
+        t.tv_nsec += (long)(n * 1000000000LL / sample_rate);
+        if (t.tv_nsec >= 1000000000L)
         {
-            t.tv_nsec += (long)(n * 1000000000LL / sample_rate);
-            if (t.tv_nsec >= 1000000000L)
-            {
-                t.tv_sec++;
-                t.tv_nsec -= 1000000000L;
-            }
-            clock_nanosleep(CLOCK_MONOTONIC, TIMER_ABSTIME, &t, NULL);
+            t.tv_sec++;
+            t.tv_nsec -= 1000000000L;
         }
+        clock_nanosleep(CLOCK_MONOTONIC, TIMER_ABSTIME, &t, NULL);
     }
     if (h)
     {

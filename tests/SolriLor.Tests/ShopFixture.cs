@@ -71,7 +71,9 @@ namespace SolriLor.Tests
             PublicElement.readAPPHandle();
             using (var spent = new Form())
             {
-                var t = new System.Windows.Forms.Timer { Interval = 3000 };
+                // The check's exit ends this loop within about 250 ms of its start; the timer only keeps a
+                // slow machine from hanging here, since a loop it ends would leave the exit to MainForm's.
+                var t = new System.Windows.Forms.Timer { Interval = 20000 };
                 t.Tick += (s, e) => spent.Close();
                 t.Start();
                 Application.Run(spent);
@@ -116,20 +118,29 @@ namespace SolriLor.Tests
         /// </summary>
         public Func<string, MessageBoxButtons, DialogResult> Answer { get; set; }
 
-        /// <summary>Closes the open message boxes (Mono's MessageBoxForm) and records their text.</summary>
+        private readonly System.Collections.Generic.HashSet<Form> answered = new System.Collections.Generic.HashSet<Form>();
+
+        /// <summary>
+        /// Closes the open message boxes (Mono's MessageBoxForm) and records their text. A box is closed on
+        /// the thread that shows it (a chat window has its own), so that its modal loop sees the close.
+        /// </summary>
         private void closeBoxes()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
             {
-                if (f.GetType().FullName.Contains("MessageBox"))
+                if (f.GetType().FullName.Contains("MessageBox") && f.IsHandleCreated && answered.Add(f))
                 {
                     var any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
                     string text = f.Text + ": " + f.GetType().GetField("msgbox_text", any)?.GetValue(f);
                     Boxes.Enqueue(text);
-                    if (Answer != null)
-                        f.DialogResult = Answer(text, (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", any).GetValue(f));
-                    else
-                        f.Close();
+                    DialogResult answer = Answer?.Invoke(text, (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", any).GetValue(f)) ?? DialogResult.None;
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        if (answer != DialogResult.None)
+                            f.DialogResult = answer;
+                        else
+                            f.Close();
+                    }));
                 }
             }
         }
@@ -158,9 +169,9 @@ namespace SolriLor.Tests
         }
 
         /// <summary>Waits until cond holds; on time-out the closed message boxes tell why.</summary>
-        public void WaitFor(Func<bool> cond, int ms = 15000)
+        public void WaitFor(Func<bool> cond, int ms = 15000, [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)
         {
-            Assert.True(poll(cond, ms), "timed out; message boxes: " + string.Join(" | ", Boxes)
+            Assert.True(poll(cond, ms), "timed out at line " + line + "; message boxes: " + string.Join(" | ", Boxes)
                 + "; open forms: " + string.Join(", ", Ui(() => Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " '" + f.Text + "'").ToArray())));
         }
 
@@ -189,6 +200,9 @@ namespace SolriLor.Tests
 
         public void Dispose()
         {
+            // Speech still running would call back into this test domain while it unloads.
+            PublicElement.tts.stop();
+            Thread.Sleep(1000);
             try { Main?.BeginInvoke(new Action(() => Main.Close())); } catch { }
             try { server?.Kill(); } catch { }
         }
