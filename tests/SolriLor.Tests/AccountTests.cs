@@ -74,6 +74,14 @@ namespace SolriLor.Tests
             fx.WaitFor(() => fx.Ui(() => !Application.OpenForms.OfType<PerfectUserInfoForm>().Any()));
         }
 
+        /// <summary>The page the QQ sign-in lands on (User_LoginWebBrowserForm reads its text; its WebBrowser cannot load under Mono).</summary>
+        private static QQUserResult qqCallback(string unionid, string nickname, out string text)
+        {
+            using (var wc = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+                text = wc.DownloadString("http://api.shop.example/API/Oauth/callback/type/qq?unionid=" + unionid + "&nickname=" + Uri.EscapeDataString(nickname));
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<QQUserResult>(text);
+        }
+
         [Fact]
         public void Register_WithSmsCode_BackInLoginForm_MismatchAndTakenNameRefused()
         {
@@ -94,6 +102,42 @@ namespace SolriLor.Tests
             click(login, "loginButton_Click");
             fx.WaitFor(() => MainForm.myUser.isLogin && MainForm.myUser.username == "newreg" && !fx.Ui(() => login.Visible));
             closePerfectForm();
+        }
+
+        /// <summary>After the QQ callback: register-and-bind, then bind an existing account; the bound QQ then logs in.</summary>
+        [Fact]
+        public void QQ_RegisterAndBind_BindExisting_ThenLogin_WrongPasswordRefused()
+        {
+            logout();
+            var qq = qqCallback("qq-new", "QQ新用户", out _);
+            Assert.Equal(-2, qq.errno);
+            var login = fx.Ui(() => { var f = new User_LoginForm(); f.Show(); return f; });
+            var select = fx.Ui(() => { var f = new SelectCreateAccountForm(); f.Show(); ShopFixture.Call(f, "okButton_Click", null, EventArgs.Empty); return f; });
+            Assert.Equal(SelectCreateAccountForm.REGEDITTYPE.CREATE, select.regType);
+            var reg = fx.Ui(() => { var f = new User_RegisterForm(isBindQQ: true, qqUserInfo: qq.qqUserInfo); f.Show(); return f; });
+            fillRegister(reg, "pass123", "13900000022");
+            Assert.Contains("QQ已绑定", clickBox(reg, "RegisterButton_Click"));
+            Assert.Equal("QQ新用户", reg.userName);
+            var cbLogin = (Action<Pellerio.AsyncRequest.CallBackData>)Delegate.CreateDelegate(typeof(Action<Pellerio.AsyncRequest.CallBackData>), login, "cbLogin");
+            fx.Ui(() => { MainForm.myUser.login(reg.userName, reg.userPassword, cbLogin, moreData: true); return 0; });
+            fx.WaitFor(() => MainForm.myUser.isLogin && MainForm.myUser.username == "QQ新用户");
+            closePerfectForm();
+
+            logout();
+            qq = qqCallback("qq-bind", "QQ老用户", out _);
+            select = fx.Ui(() => { var f = new SelectCreateAccountForm(); f.Show(); ShopFixture.Field<RadioButton>(f, "associatedRadioButton").Checked = true; ShopFixture.Call(f, "okButton_Click", null, EventArgs.Empty); return f; });
+            Assert.Equal(SelectCreateAccountForm.REGEDITTYPE.ASSOCIATED, select.regType);
+            var bind = fx.Ui(() => { var f = new User_BindingAccountForm(qq.qqUserInfo.Oauth); f.Show(); return f; });
+            set(bind, "textBox1", "buyer2");
+            set(bind, "textBox2", "wrong-pass");
+            Assert.Contains("密码错误", clickBox(bind, "button1_Click"));
+            set(bind, "textBox2", "buyer123");
+            Assert.Contains("绑定账号成功", clickBox(bind, "button1_Click"));
+            fx.WaitFor(() => bind.dialogResult == DialogResult.OK);
+
+            Assert.Equal(0, qqCallback("qq-bind", "QQ老用户", out string text).errno);
+            fx.Ui(() => { fx.Main.InitializeLogin(Newtonsoft.Json.JsonConvert.DeserializeObject<User>(text)); return 0; });
+            Assert.Equal("buyer2", MainForm.myUser.username);
         }
 
         [Fact]
@@ -121,6 +165,41 @@ namespace SolriLor.Tests
             fx.Ui(() => ShopFixture.Call(fx.Main, "logout"));
             Assert.False(MainForm.myUser.isLogin);
             Assert.Null(PublicElement.readLoginInfo());
+        }
+
+        [Fact]
+        public void NewUser_AskedToCompleteProfile_WrongCodeRefused()
+        {
+            fx.Login("newbie", "newbie123");
+            fx.WaitFor(() => fx.Ui(() => Application.OpenForms.OfType<PerfectUserInfoForm>().Any()));
+            Func<string, string, int> fill = (field, text) => fx.Ui(() =>
+            {
+                var form = Application.OpenForms.OfType<PerfectUserInfoForm>().First();
+                ShopFixture.Field<Control>(form, field).Text = text;
+                return 0;
+            });
+            Func<string, int> click = (button) => fx.Ui(() =>
+            {
+                var form = Application.OpenForms.OfType<PerfectUserInfoForm>().First();
+                ShopFixture.Call(form, button, null, EventArgs.Empty);
+                return 0;
+            });
+            fill("telTextBox", "13700000007");
+            click("sendPhoneCodeButton_Click");
+            fx.WaitFor(() => fx.Boxes.Any(b => b.Contains("13700000007".Substring(7)) && b.Contains("验证码为")));
+            string sent = fx.Boxes.Last(b => b.Contains("验证码为"));
+            string code = System.Text.RegularExpressions.Regex.Match(sent, @"验证码为：(\d{6})").Groups[1].Value;
+
+            int boxes = fx.Boxes.Count;
+            fill("phoneCodeTextBox", code == "000000" ? "111111" : "000000");
+            click("submitButton_Click");
+            fx.WaitFor(() => fx.Boxes.Count > boxes);
+            Assert.Equal(-1, MainForm.myUser.isPerfect);
+
+            fill("phoneCodeTextBox", code);
+            click("submitButton_Click");
+            fx.WaitFor(() => fx.Ui(() => !Application.OpenForms.OfType<PerfectUserInfoForm>().Any()) && MainForm.myUser.mobile == "13700000007");
+            Assert.NotEqual(-1, MainForm.myUser.isPerfect);
         }
 
         [Fact]

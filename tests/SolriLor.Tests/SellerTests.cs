@@ -323,6 +323,63 @@ namespace SolriLor.Tests
         }
     
         [Fact]
+        public void S17_SoldOrders_RemindPay_EditPrice_Ship_Logistics_Extend_Refund_Delete_Contact()
+        {
+            string unpaid = order("2", false), paid = order("3", true), refund = order("4", true);
+            api("buyer", "My/refund", $"solditemid={refund}&refund_type=1&refund_amount=&refund_reason=" + Uri.EscapeDataString("不想要了"));
+            fx.Login("seller", "seller123");
+            var sold = open<SoldItemForm>(() => menu("soldItemToolStripMenuItem_Click"));
+            pick(sold, "pendingPaymentTabPage", unpaid);
+            click(sold, "提醒付款toolStripMenuItem_Click");
+            box(b => b.Contains("已提醒买家付款"));
+            var edit = open<OrderEditForm>(() => click(sold, "编辑订单ToolStripMenuItem_Click"));
+            set<TextBox>(edit, "totalPriceTextBox", t => t.Text = "0");
+            click(edit, "submitButton_Click");
+            box(b => b.Contains("输入的商品总价不正确"));
+            set<TextBox>(edit, "totalPriceTextBox", t => t.Text = "88.5");
+            click(edit, "submitButton_Click");
+            box(b => b.Contains("订单总价已改为￥88.50"));
+            pick(sold, "pendingPaymentTabPage", unpaid);
+            Assert.Equal(88.5, row(sold).totalprice);
+
+            pick(sold, "PendingShipmentTabPage", paid);
+            var ship = open<ShipConfirmForm>(() => click(sold, "立即发货toolStripMenuItem_Click"));
+            click(ship, "submitButton_Click");
+            box(b => b.Contains("快递单号不能为空"));
+            set<TextBox>(ship, "numberTextBox", t => t.Text = "SF100200300");
+            click(ship, "submitButton_Click");
+            box(b => b.Contains("发货成功"));
+            pick(sold, "shippedTabPage", paid);
+            ship = open<ShipConfirmForm>(() => click(sold, "编辑物流ToolStripMenuItem_Click"));
+            Assert.Equal("SF100200300", fx.Ui(() => ShopFixture.Field<TextBox>(ship, "numberTextBox").Text));
+            set<TextBox>(ship, "numberTextBox", t => t.Text = "SF999");
+            click(ship, "submitButton_Click");
+            box(b => b.Contains("物流信息已修改"));
+            pick(sold, "shippedTabPage", paid);
+            var express = open<ContentForm>(() => click(sold, "物流查询toolStripMenuItem_Click"));
+            Assert.Contains("SF999", text(express));
+            close(express);
+            click(sold, "延长收货ToolStripMenuItem_Click");
+            box(b => b.Contains("收货时间已延长"));
+
+            pick(sold, "pendingRefundTabPage", refund);
+            var approve = open<RefundConfirmForm>(() => click(sold, "确认退款toolStripMenuItem_Click"));
+            click(approve, "submitButton_Click");
+            box(b => b.Contains("已同意退款"));
+            pick(sold, "closingTransactionTabPage", refund);
+            fx.Ui(() => ShopFixture.Call(sold, "contextMenuStrip1_Opening", null, new System.ComponentModel.CancelEventArgs()));
+            Assert.True(fx.Ui(() => ShopFixture.Field<ToolStripMenuItem>(sold, "删除记录toolStripMenuItem").Available));
+            click(sold, "删除记录toolStripMenuItem_Click");
+            box(b => b.Contains("订单记录已删除"));
+
+            pick(sold, "allTabPage", paid);
+            string buyer = row(sold).uid;
+            click(sold, "联系买家button_Click");
+            fx.WaitFor(() => MsgControl.chatList.Any(c => c.uid == buyer));
+            close(sold);
+        }
+
+        [Fact]
         public void S18_Bills_Filter_Detail_Payout_TransferRecords()
         {
             string id = order("5", true);
