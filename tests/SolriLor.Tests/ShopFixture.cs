@@ -68,6 +68,10 @@ namespace SolriLor.Tests
             var closer = new System.Windows.Forms.Timer { Interval = 300 };
             closer.Tick += (s, e) => closeBoxes();
             closer.Start();
+            // An exception in a window's message loop: Windows shows a dialog whose Continue goes on, Mono
+            // instead closes every window. A paint that races a list update from another thread (Mono posts
+            // every callback to this thread) throws now and then, so it is recorded and the program goes on.
+            Application.ThreadException += (s, e) => Boxes.Enqueue("exception: " + e.Exception.Message);
             PublicElement.readAPPHandle();
             using (var spent = new Form())
             {
