@@ -158,8 +158,9 @@ namespace ShopServer
             On("myshop/solditemlist", r =>
             {
                 ExpireOrders();
-                var s = MyShop(r);
-                var q = Orders.Where(o => o.ShopId == s.Id && !o.SellerDel && (r["state"] == "" || o.State.ToString() == r["state"])).OrderByDescending(o => o.Pubtime).ThenByDescending(o => o.Id);
+                // Shop.SoldItemList has no errno: a user without a shop gets an empty list, as a shop with no orders.
+                var s = ShopOf(r.U);
+                var q = Orders.Where(o => s != null && o.ShopId == s.Id && !o.SellerDel && (r["state"] == "" || o.State.ToString() == r["state"])).OrderByDescending(o => o.Pubtime).ThenByDescending(o => o.Id);
                 var (page, pager) = Paged(q, r);
                 return Ok("获取订单成功。", "list", page.Select(OrderJson).ToArray(), "pager", pager);
             });

@@ -167,7 +167,12 @@ namespace SolriLor.Tests
             Assert.Contains("无线蓝牙耳机 - 商品演示", fx.Ui(() => player.Text));
             Close(player);
 
-            Ui(() => Call(detail, "copyMobileToolStripMenuItem_Click"));
+            Ui(() =>
+            {
+                var text = F<RichTextBox>(detail, "detailRichTextBox");
+                text.ContextMenuStrip.Show(text, 10, 10);
+                text.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "复制手机号").PerformClick();
+            });
             Assert.Equal("13800000003", fx.Ui(() => Clipboard.GetText()));
 
             Ui(() => Call(detail, "contactButton_Click"));
@@ -384,11 +389,19 @@ namespace SolriLor.Tests
         }
 
         [Fact]
-        public void S25_ContactList()
+        public void S25_ContactList_EnterOpensChatWithService()
         {
+            fx.Login("buyer", "buyer123");
             Later(() => Call(fx.Main, "contactToolStripMenuItem_Click"));
             var contacts = Open<ContactListForm1>();
-            fx.WaitFor(() => Rows(F<ListView>(contacts, "listView1")).Contains("客服 客服小助手"));
+            var list = F<ListView>(contacts, "listView1");
+            fx.WaitFor(() => Rows(list).Contains("客服 客服小助手"));
+            Focus(list, r => r.Text == "客服 客服小美");
+            Ui(() => ShopFixture.Call(contacts, "listView1_KeyDown", list, new KeyEventArgs(Keys.Enter)));
+            MsgViewForm chat = null;
+            fx.WaitFor(() => (chat = MsgControl.chatList.FirstOrDefault(c => c.uid == "2")?.mViewForm.viewForm) != null && chat.IsHandleCreated && chat.toUserId == "2");
+            // Under Mono the chat's dialog disables every other window, so it closes first.
+            chat.Invoke(new Action(chat.Close));
             Close(contacts);
         }
     }

@@ -214,13 +214,31 @@ namespace SolriLor.Tests
             fx.WaitFor(() => PublicElement.tts.speakState == LanvaRia.TTS.SpeakState.SPEAKING);
         }
 
+        /// <summary>S0: a start by a web link with a saved login whose token is refused opens the chat once the password is re-verified.</summary>
         [Fact]
-        public void WebLink_OpensChatWithItsUser()
+        public void WebLink_AtStartWithRefusedSavedLogin_OpensChatAfterReverify()
         {
+            // As at a start, no box is open (one left by another test could not close while ResetTokenForm is modal),
+            // and no other test here talks with newbie (uid 7), so the link's chat is not open yet.
+            fx.WaitFor(() => fx.Ui(() => !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.GetType().Name == "MessageBoxForm")));
+            send(auth("newbie", "newbie123"), MainForm.myUser.uid, "链接来的会话");
             var setWebMSGInfo = typeof(MainForm).Assembly.GetType("SolriLor.Program").GetMethod("setWebMSGInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            setWebMSGInfo.Invoke(null, new object[] { "quamelin://msg/?touid=4&tousername=seller2" });
-            fx.Ui(() => ShopFixture.Call(fx.Main, "openWebMSG"));
-            Assert.Equal("seller2", on(chat("4"), () => chat("4").Text));
+            setWebMSGInfo.Invoke(null, new object[] { "quamelin://msg/?touid=7&tousername=newbie" });
+            PublicElement.writeLoginInfo("buyer", MainForm.myUser.uid, "refused-token");
+            fx.Ui(() =>
+            {
+                MainForm.myUser = new User();
+                typeof(MainForm).GetField("webMSGPending", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(fx.Main, true);
+                return ShopFixture.Call(fx.Main, "MainForm_Load", null, EventArgs.Empty);
+            });
+            fx.WaitFor(() => fx.Ui(() => Application.OpenForms.OfType<ResetTokenForm>().Any()));
+            fx.Ui(() =>
+            {
+                var reset = Application.OpenForms.OfType<ResetTokenForm>().First();
+                ShopFixture.Field<TextBox>(reset, "textBox1").Text = "buyer123";
+                return ShopFixture.Call(reset, "button1_Click", null, EventArgs.Empty);
+            });
+            fx.WaitFor(() => rows(chat("7")).Any(r => r.StartsWith("newbie说： 链接来的会话")));
             Assert.Null(PublicElement.readWebMSGInfo());
         }
     }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SolriLor.Tests
 {
-    /// <summary>S23 push: the websocket binds the logged-in user and hands a new message to MsgControl.</summary>
+    /// <summary>S23 push: the websocket binds the logged-in user and hands a new message to MsgControl; logging out unbinds it.</summary>
     [Collection("shop")]
     public class PushTests
     {
@@ -18,7 +18,7 @@ namespace SolriLor.Tests
         }
 
         [Fact]
-        public void NewMessagePush_IsQueuedForItsSender()
+        public void NewMessagePush_IsQueuedForItsSender_NotAfterLogout()
         {
             fx.Login("buyer2", "buyer123");
             fx.WaitFor(() => MsgControl.webSocketCon.isAvailable && MsgControl.webSocketCon.clientID != "");
@@ -33,6 +33,17 @@ namespace SolriLor.Tests
             });
             var msg = fx.Ui(() => MsgControl.newMsgList.First(m => m.touid == seller["uid"].ToString()));
             Assert.Equal(("seller", "你好"), (msg.tousername, msg.message));
+
+            // Logging out ends the binding: the connection comes back unbound, so a later message to buyer2 is neither queued nor spoken.
+            string buyer2 = MainForm.myUser.uid;
+            fx.Ui(() => ShopFixture.Call(fx.Main, "logout"));
+            fx.WaitFor(() => MsgControl.webSocketCon.isAvailable && MsgControl.webSocketCon.clientID != "");
+            PublicElement.MSGReminderMode.mode = PublicElement.MSGReminderMode.ReminderMode.ttsReminder;
+            PublicElement.tts.speakState = LanvaRia.TTS.SpeakState.NOTSPEAK;
+            ShopFixture.Post("My/msgadd", $"{auth}&touid={buyer2}&subject=&message=" + Uri.EscapeDataString("还在吗"));
+            System.Threading.Thread.Sleep(2000);
+            Assert.False(fx.Ui(() => MsgControl.newMsgList.Any()));
+            Assert.Equal(LanvaRia.TTS.SpeakState.NOTSPEAK, PublicElement.tts.speakState);
         }
     }
 }

@@ -124,7 +124,7 @@ namespace SolriLor
             var ts = CommonFunctions.timestampToDateTime(item.pay_timeout) - DateTime.Now;
             // TimeSpan.Hours is 0-23, so whole days are dropped: 1 day 2 h 5 min left shows as 2
             // hours 5 minutes.
-            this.Text = string.Format("选择支付方式 - 剩余时间{0}小\t时{1}分{2}秒", ts.Hours, ts.Minutes, ts.Seconds);
+            this.Text = string.Format("选择支付方式 - 剩余时间{0}小时{1}分{2}秒", ts.Hours, ts.Minutes, ts.Seconds);
         }
 
         private void Buy_SelectPaymentModeForm_FormClosed(object sender, FormClosedEventArgs e)

@@ -71,7 +71,17 @@ namespace SolriLor
 
         private void enter()
         {
-
+            ClassMembers.Contact.List contact = listView1.FocusedItem?.Tag as ClassMembers.Contact.List;
+            if (contact == null)
+            {
+                return;
+            }
+            if (!MainForm.myUser.isLogin)
+            {
+                MainForm.form.wxLogin();
+                return;
+            }
+            MsgControl.openChatForm(contact.uid, contact.username);
         }
         /// <summary>
         /// Runs on Load. A non-zero errno shows the server message, and an empty list is spoken

@@ -15,6 +15,12 @@ namespace SolriLor
         private System.Windows.Forms.Button demoButton;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
+        private System.Windows.Forms.ToolStripMenuItem contactQQToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem copyQQToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem copyMobileToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem copyWXToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem copyEMailToolStripMenuItem;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -37,7 +43,14 @@ namespace SolriLor
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.detailRichTextBox = new System.Windows.Forms.RichTextBox();
+            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.contactQQToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.copyQQToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.copyMobileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.copyWXToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.copyEMailToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.buyItemButton = new System.Windows.Forms.Button();
             this.contactButton = new System.Windows.Forms.Button();
             this.itemPhotoButton = new System.Windows.Forms.Button();
@@ -47,12 +60,14 @@ namespace SolriLor
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.panel1 = new System.Windows.Forms.Panel();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            this.contextMenuStrip1.SuspendLayout();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
             // detailRichTextBox
             // 
             this.detailRichTextBox.AccessibleName = "商品详情";
+            this.detailRichTextBox.ContextMenuStrip = this.contextMenuStrip1;
             this.detailRichTextBox.Font = new System.Drawing.Font("宋体", 10F);
             this.detailRichTextBox.Location = new System.Drawing.Point(0, 10);
             this.detailRichTextBox.Name = "detailRichTextBox";
@@ -61,6 +76,53 @@ namespace SolriLor
             this.detailRichTextBox.TabIndex = 0;
             this.detailRichTextBox.Text = "";
             this.detailRichTextBox.WordWrap = false;
+            // 
+            // contextMenuStrip1
+            // 
+            this.contextMenuStrip1.AccessibleName = "联系方式";
+            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.contactQQToolStripMenuItem,
+            this.copyQQToolStripMenuItem,
+            this.copyMobileToolStripMenuItem,
+            this.copyWXToolStripMenuItem,
+            this.copyEMailToolStripMenuItem});
+            this.contextMenuStrip1.Name = "contextMenuStrip1";
+            this.contextMenuStrip1.Size = new System.Drawing.Size(137, 114);
+            // 
+            // contactQQToolStripMenuItem
+            // 
+            this.contactQQToolStripMenuItem.Name = "contactQQToolStripMenuItem";
+            this.contactQQToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.contactQQToolStripMenuItem.Text = "联系QQ";
+            this.contactQQToolStripMenuItem.Click += new System.EventHandler(this.contactQQToolStripMenuItem_Click);
+            // 
+            // copyQQToolStripMenuItem
+            // 
+            this.copyQQToolStripMenuItem.Name = "copyQQToolStripMenuItem";
+            this.copyQQToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.copyQQToolStripMenuItem.Text = "复制QQ号";
+            this.copyQQToolStripMenuItem.Click += new System.EventHandler(this.copyQQToolStripMenuItem_Click);
+            // 
+            // copyMobileToolStripMenuItem
+            // 
+            this.copyMobileToolStripMenuItem.Name = "copyMobileToolStripMenuItem";
+            this.copyMobileToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.copyMobileToolStripMenuItem.Text = "复制手机号";
+            this.copyMobileToolStripMenuItem.Click += new System.EventHandler(this.copyMobileToolStripMenuItem_Click);
+            // 
+            // copyWXToolStripMenuItem
+            // 
+            this.copyWXToolStripMenuItem.Name = "copyWXToolStripMenuItem";
+            this.copyWXToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.copyWXToolStripMenuItem.Text = "复制微信号";
+            this.copyWXToolStripMenuItem.Click += new System.EventHandler(this.copyWXToolStripMenuItem_Click);
+            // 
+            // copyEMailToolStripMenuItem
+            // 
+            this.copyEMailToolStripMenuItem.Name = "copyEMailToolStripMenuItem";
+            this.copyEMailToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.copyEMailToolStripMenuItem.Text = "复制邮箱";
+            this.copyEMailToolStripMenuItem.Click += new System.EventHandler(this.copyEMailToolStripMenuItem_Click);
             // 
             // buyItemButton
             // 
@@ -169,6 +231,7 @@ namespace SolriLor
             this.Load += new System.EventHandler(this.ItemDetailForm_Load);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ItemDetailForm_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            this.contextMenuStrip1.ResumeLayout(false);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
             this.ResumeLayout(false);

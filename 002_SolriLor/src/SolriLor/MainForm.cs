@@ -58,7 +58,8 @@ namespace SolriLor
             getItemLive();
             getItemList();
             restoreLogin();
-            if (webMSGPending)
+            // 恢复保存的登录时，等token更新后由InitializeLogin打开
+            if (webMSGPending && !myUser.isLogin)
             {
                 openWebMSG();
             }
@@ -159,7 +160,9 @@ namespace SolriLor
             MsgControl.closeMsgSessionForm();
             PublicElement.delLoginInfo();
             myUser = newUser();
-            MsgControl.webSocketCon.bind();
+            // 重新连接，结束与注销用户的绑定
+            MsgControl.webSocketCon.close();
+            MsgControl.webSocketCon.connect(false);
             setLoginMenu();
             MessageBox.Show("已注销登录。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
