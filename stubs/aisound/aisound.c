@@ -252,7 +252,7 @@ int aisound_configure(const char *key, const char *value)
     return ok;
 }
 
-/* The caller packs UTF-8 bytes into its UTF-16 buffer; an odd byte count ends in FD FF. */
+/* The caller packs NUL-terminated UTF-8 bytes into its UTF-16 buffer. */
 int aisound_speak(const void *text, const void *pm)
 {
     const char *s = text;
@@ -261,8 +261,6 @@ int aisound_speak(const void *text, const void *pm)
     if (!s || !started)
         return 0;
     n = strlen(s);
-    if (n >= 2 && (unsigned char)s[n - 2] == 0xFD && (unsigned char)s[n - 1] == 0xFF)
-        n -= 2;
     it = calloc(1, sizeof(item));
     it->text = strndup(s, n);
     pthread_mutex_lock(&mu);

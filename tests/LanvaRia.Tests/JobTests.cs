@@ -143,8 +143,7 @@ public class JobTests
 
                 form.Get<Button>("resumeButton").PerformClick();
                 Assert.Equal(TTS.SpeakState.SPEAKING, tts.speakState);
-                Assert.True(Ui.PumpUntil(() => tts.speakState == TTS.SpeakState.SPEAKED, 10000));
-                Assert.False(form.Get<Button>("stopButton").Enabled);
+                Assert.True(Ui.PumpUntil(() => tts.speakState == TTS.SpeakState.SPEAKED && !form.Get<Button>("stopButton").Enabled, 10000));
 
                 form.Get<TextBox>("testTextBox").Text = "欢迎使用语音合成，这是一段比较长的试听文字。";
                 form.Get<Button>("speakButton").PerformClick();
@@ -152,6 +151,11 @@ public class JobTests
                 Assert.Equal(TTS.SpeakState.SPEAKED, tts.speakState);
                 Assert.False(form.Get<Button>("pauseButton").Enabled);
             }
+            // Without SetForm's callback, Aisound's own end still sets the state.
+            bool ended = false;
+            Assert.True(tts.speak("你好", true, pm => ended = true));
+            Assert.True(Ui.PumpUntil(() => ended, 10000));
+            Assert.Equal(TTS.SpeakState.SPEAKED, tts.speakState);
         });
     }
 
@@ -164,6 +168,11 @@ public class JobTests
         {
             var tts = new TTS(Ui.Key);
             Assert.True(tts.spVoice.WreiteToWAV(path, "你好，世界", SpeechAudioFormatType.SAFT22kHz16BitMono));
+            // Later speech goes to the device again, word by word, and not to the closed file.
+            var words = new System.Collections.Generic.List<(bool end, int pos, int len)>();
+            tts.spVoice.Speak("你好，世界", true, (b, p, l) => { lock (words) words.Add((b, p, l)); });
+            Assert.True(SpinWait.SpinUntil(() => { lock (words) return words.Any(w => w.end); }, 10000));
+            Assert.Contains((false, 1, 1), words);
         });
         byte[] wav = File.ReadAllBytes(path);
         Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(wav, 0, 4));

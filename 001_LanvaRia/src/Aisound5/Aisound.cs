@@ -202,6 +202,11 @@ namespace Aisound5
             }
             text = text + '\0';
             byte[] bytes = Encoding.Convert(Encoding.Unicode, Encoding.UTF8, Encoding.Unicode.GetBytes(text));
+            // An odd byte count gets one more zero byte, so the last char is a whole terminator.
+            if (bytes.Length % 2 != 0)
+            {
+                Array.Resize(ref bytes, bytes.Length + 1);
+            }
             String str = Encoding.Unicode.GetString(bytes);
             //设置新的回调函数
             if (curCallback != callback)

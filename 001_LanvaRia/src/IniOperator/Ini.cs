@@ -128,10 +128,10 @@ internal class Ini
             for (int i = 0; i < keys.Length; i++)
             {
                 // Each entry is split at its first '=', so '=' characters inside the value are
-                // kept.
+                // kept. A line without '=' is a key with an empty value.
                 int index = keys[i].IndexOf('=');
-                rect[i, 0] = keys[i].Substring(0, index);
-                rect[i, 1] = keys[i].Substring(index + 1);
+                rect[i, 0] = index < 0 ? keys[i] : keys[i].Substring(0, index);
+                rect[i, 1] = index < 0 ? "" : keys[i].Substring(index + 1);
             }
             return rect;
         }

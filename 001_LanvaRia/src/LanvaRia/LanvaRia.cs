@@ -427,8 +427,8 @@ namespace LanvaRia
         #endregion
         #region 语音合成引擎回调
         /// <summary>
-        /// Per the existing comment, pm 0 marks an abnormal end, and no user callback fires. Unlike
-        /// spCallback, speakState is not updated here.
+        /// Per the existing comment, pm 0 marks an abnormal end, and no user callback fires. A
+        /// normal end sets speakState to SPEAKED, as spCallback does.
         /// </summary>
         private void aiCallback(int pm)
         {
@@ -436,6 +436,7 @@ namespace LanvaRia
             {
                 return;
             }
+            speakState = SpeakState.SPEAKED;
             if (myCallBack.callFunction != null)
             {                
                 myCallBack.callFunction(myCallBack.param);
@@ -479,25 +480,27 @@ namespace LanvaRia
                     if (spVoice != null)
                     {
                         bSucceed = spVoice.Speak(text, stop,new SpVoiceDemo.SpVoiceUtil.CallBack(spCallback));
-                        bSucceed = true;
                     }
                     break;
                 case ENGINE.AISOUND: //语音合成
                     if (aisound != null)
                     {
                         bSucceed = aisound.speak(text, stop, new Aisound5.Aisound.aisoundCallback(aiCallback));
-                        bSucceed = true;
                     }
                     break;
             }
             // The text is kept in buffer only when buff is true. Callers can pass false to speak
-            // without overwriting the last text.
+            // without overwriting the last text. A failed call leaves nothing speaking.
             if (bSucceed)
             {
                 if (buff)
                 {
                     buffer = text;
                 }
+            }
+            else
+            {
+                speakState = SpeakState.SPEAKED;
             }
             return bSucceed;
 

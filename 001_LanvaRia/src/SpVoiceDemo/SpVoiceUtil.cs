@@ -64,12 +64,12 @@ namespace SpVoiceDemo
             {
                 SpFlags = SpeechVoiceSpeakFlags.SVSFlagsAsync | SpeechVoiceSpeakFlags.SVSFPurgeBeforeSpeak;
             }
-            // The result is compared with 1, so true means the engine returned 1 for this call.
+            // The engine returns the stream number of this call, which grows with each call.
             int n = voice.Speak(str, SpFlags);
             Thread thread = new Thread(new ParameterizedThreadStart(Call));
             thread.IsBackground = true;
             thread.Start(CallBack);
-            return n == 1;
+            return n > 0;
         }
         /// <summary>
         /// Polls the engine status until it reports done. The callback fires each time the word
@@ -289,8 +289,8 @@ namespace SpVoiceDemo
         //     写文件是否成功
         public bool WreiteToWAV(string path, string str, SpeechAudioFormatType SpAudioType)
         {
-            // Speech is sent to the file stream instead of the device, and the voice output keeps
-            // pointing at this stream after the call returns.
+            // Speech is sent to the file stream instead of the device. After the stream is closed
+            // the output goes back to the stored device, so later speech is heard again.
             SpeechStreamFileMode SpStream = SpeechStreamFileMode.SSFMCreateForWrite;
             SpFileStream fileStream = new SpFileStreamClass();
             SpeechVoiceSpeakFlags SpFlags = SpeechVoiceSpeakFlags.SVSFlagsAsync;
@@ -304,6 +304,7 @@ namespace SpVoiceDemo
             voice.WaitUntilDone(-1);
             //播放完后一定要记得调用Close() 方法
             fileStream.Close();
+            setDevice(this.Device);
             // Success only means a file exists at the path. Content is not checked.
             return System.IO.File.Exists(path);
         }
