@@ -120,6 +120,8 @@ namespace ShopServer
             {
                 var s = MyShop(r);
                 if (!ShopOpen(s)) throw new Fail("店铺当前状态不能直播。");
+                // is_live 1 starts the live and 0 ends it; any other value only fetches the live info.
+                if (r["is_live"] != "1" && r["is_live"] != "0") return Flat("获取直播信息成功。", LiveJson(s, false));
                 s.IsLive = r["is_live"] == "1" ? 1 : 0;
                 PushLive(s, true);
                 return Ok(s.IsLive == 1 ? "开播通知已推送。" : "直播已结束。");

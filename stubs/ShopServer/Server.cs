@@ -174,6 +174,7 @@ namespace ShopServer
                 var req = new Req { Method = method, Host = hostName };
                 int q = path.IndexOf('?');
                 req.Path = q < 0 ? path : path.Substring(0, q);
+                Console.WriteLine($"{method} {scheme}://{hostName}{req.Path}");
                 req.Query = q < 0 ? "" : path.Substring(q + 1);
                 ParseForm(req.Query, req.P);
                 headers.TryGetValue("Content-Type", out var ct);

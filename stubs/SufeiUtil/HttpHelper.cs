@@ -9,7 +9,7 @@ using System.Threading;
 namespace SufeiUtil
 {
     /// <summary>
-    /// One request: URL, method, form body, charset and extra headers.
+    /// One request: URL, method, form body, charset, extra headers and cookies.
     /// </summary>
     public class HttpItem
     {
@@ -18,15 +18,16 @@ namespace SufeiUtil
         public string Postdata { get; set; }
         public string Charset { get; set; }
         public Dictionary<string, string> Header { get; set; }
+        public string Cookie { get; set; }
 
-        public static HttpItem getItem(string url, string charset, Dictionary<string, string> headers)
+        public static HttpItem getItem(string url, string charset, Dictionary<string, string> headers, string cookie = null)
         {
-            return new HttpItem { URL = url, Charset = charset, Header = headers };
+            return new HttpItem { URL = url, Charset = charset, Header = headers, Cookie = cookie };
         }
 
-        public static HttpItem getPostItem(string url, string postData, string charset, Dictionary<string, string> headers)
+        public static HttpItem getPostItem(string url, string postData, string charset, Dictionary<string, string> headers, string cookie = null)
         {
-            return new HttpItem { URL = url, Method = "POST", Postdata = postData, Charset = charset, Header = headers };
+            return new HttpItem { URL = url, Method = "POST", Postdata = postData, Charset = charset, Header = headers, Cookie = cookie };
         }
     }
 
@@ -142,6 +143,10 @@ namespace SufeiUtil
                         default: request.Headers[kv.Key] = kv.Value; break;
                     }
                 }
+            }
+            if (!string.IsNullOrEmpty(item.Cookie))
+            {
+                request.Headers[HttpRequestHeader.Cookie] = item.Cookie;
             }
             if (item.Method == "POST" && request.ContentType == null)
             {

@@ -19,7 +19,7 @@ namespace Pellerio.Tests
     {
         class Seen
         {
-            public string Method, Url, Host, ContentType, Body, Header;
+            public string Method, Url, Host, ContentType, Body, Header, Cookie;
         }
 
         readonly HttpListener listener = new HttpListener();
@@ -55,6 +55,7 @@ namespace Pellerio.Tests
                 Host = c.Request.Headers["Host"],
                 ContentType = c.Request.ContentType,
                 Header = c.Request.Headers["X-Client"],
+                Cookie = c.Request.Headers["Cookie"],
                 Body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd()
             };
             seen.Add(s);
@@ -83,7 +84,7 @@ namespace Pellerio.Tests
             Action<AsyncRequest.CallBackData> cb = d => results.Add(Tuple.Create(d, Thread.CurrentThread.ManagedThreadId));
             UiThread.Run(() =>
             {
-                new AsyncRequest(false).asyncGet("http://quamelin.cn/api/myshop/itemlist?page=1", cb, "第一页", "utf-8");
+                new AsyncRequest(false).asyncGet("http://quamelin.cn/api/myshop/itemlist?page=1", cb, "第一页", "utf-8", null, "sid=abc");
                 new AsyncRequest(false).asyncPost("http://quamelin.cn/api/My/msgcheck", "uid=7&username=" + Uri.EscapeDataString("小明"), cb, 42, "utf-8",
                     new Dictionary<string, string> { { "X-Client", "pc" } });
             });
@@ -111,6 +112,7 @@ namespace Pellerio.Tests
             Assert.Equal("application/x-www-form-urlencoded; charset=utf-8", ps.ContentType);
             Assert.Equal("uid=7&username=" + Uri.EscapeDataString("小明"), ps.Body);
             Assert.Equal("pc", ps.Header);
+            Assert.Equal("sid=abc", Array.Find(posted, s => s.Method == "GET").Cookie);
         }
 
         [Fact]
@@ -118,12 +120,13 @@ namespace Pellerio.Tests
         {
             answer = c => c.Request.HttpMethod + " 你好";
             Assert.Equal("GET 你好", Request.get("http://quamelin.cn/api/index/version?client=pc"));
-            Assert.Equal("POST 你好", Request.post("http://shop-api.example/api/My/gettoken", "token=a%2Bb"));
+            Assert.Equal("POST 你好", Request.post("http://shop-api.example/api/My/gettoken", "token=a%2Bb", null, null, "sid=abc"));
             Assert.True(seen.TryTake(out var g));
             Assert.Equal("/api/index/version?client=pc", g.Url);
             Assert.True(seen.TryTake(out var p));
             Assert.Equal("shop-api.example", p.Host);
             Assert.Equal("token=a%2Bb", p.Body);
+            Assert.Equal("sid=abc", p.Cookie);
             Assert.StartsWith("application/x-www-form-urlencoded", p.ContentType);
         }
 

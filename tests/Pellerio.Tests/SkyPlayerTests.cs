@@ -76,5 +76,26 @@ namespace Pellerio.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void StopWhileAStreamFromTheDownloadHostLoadsIsNoError()
+        {
+            // A proxy that takes the request and never answers keeps the download in flight.
+            var proxy = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            proxy.Start();
+            var asked = new System.Threading.ManualResetEventSlim();
+            proxy.BeginAcceptTcpClient(r => { proxy.EndAcceptTcpClient(r); asked.Set(); }, null);
+            System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:" + ((System.Net.IPEndPoint)proxy.LocalEndpoint).Port);
+            SkyPlayer player = null;
+            UiThread.Run(() => player = new SkyPlayer(ok => Assert.True(ok)));
+            int errors = 0;
+            player.encounteredError += (s, e) => errors++;
+            player.play(new SimpleMediaInfo("http://live.qingting.fm/radio/386.aac"));
+            Assert.True(asked.Wait(5000), "no download");
+            player.stop();
+            System.Threading.Thread.Sleep(1500);
+            proxy.Stop();
+            Assert.Equal(0, errors);
+        }
     }
 }

@@ -90,6 +90,9 @@ namespace SolriLor.Tests
             var login = form<User_LoginForm>();
             click(login, "registerButton_Click");
             var reg = form<User_RegisterForm>();
+            // Each box stands beside its label: the phone number beside 手机号码, the code beside 验证码.
+            Func<string, string, bool> beside = (label, box) => Math.Abs(ShopFixture.Field<Label>(reg, label).Top - ShopFixture.Field<TextBox>(reg, box).Top) < 10;
+            Assert.True(fx.Ui(() => beside("label11", "mobileTextBox") && beside("label12", "phoneCodeTextBox")));
             set(reg, "userNameTextBox", "buyer");
             fillRegister(reg, "pass124", "13900000021");
             Assert.Contains("两次输入的密码不一致", clickBox(reg, "RegisterButton_Click"));
@@ -152,13 +155,15 @@ namespace SolriLor.Tests
             PublicElement.writeLoginInfo("buyer", MainForm.myUser.uid, "refused-token");
             restart();
             fx.WaitFor(() => fx.Ui(() => Application.OpenForms.OfType<ResetTokenForm>().Any()));
-            fx.Ui(() =>
+            bool masked = fx.Ui(() =>
             {
                 var reset = Application.OpenForms.OfType<ResetTokenForm>().First();
-                ShopFixture.Field<TextBox>(reset, "textBox1").Text = "buyer123";
+                var password = ShopFixture.Field<TextBox>(reset, "textBox1");
+                password.Text = "buyer123";
                 ShopFixture.Call(reset, "button1_Click", null, EventArgs.Empty);
-                return 0;
+                return password.UseSystemPasswordChar;
             });
+            Assert.True(masked, "the password shows in clear text");
             fx.WaitFor(() => MainForm.myUser.isLogin && PublicElement.readLoginInfo()?["token"] != "refused-token");
             Assert.Contains(fx.Boxes, b => b.Contains("验证成功"));
 

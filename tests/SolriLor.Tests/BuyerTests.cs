@@ -380,7 +380,8 @@ namespace SolriLor.Tests
             var my = Open<MyBuyForm1>();
             var lv = F<MSListView>(my, "msListView1");
             Focus(lv, r => (r.Tag as User.OrderItemList.List)?.id == id);
-            Ui(() => ((User.OrderItemList.List)lv.FocusedItem.Tag).pay_timeout = CommonFunctions.GetTimeStamp() - 9 * 3600);
+            // A minute past its pay time, on a machine in any time zone.
+            Ui(() => ((User.OrderItemList.List)lv.FocusedItem.Tag).pay_timeout = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60);
             int mark = Mark();
             Later(() => Call(my, "立即付款toolStripMenuItem_Click"));
             WaitBox(mark, "订单支付时间已过期");

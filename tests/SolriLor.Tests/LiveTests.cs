@@ -82,7 +82,7 @@ namespace SolriLor.Tests
         {
             fx.Login("seller2", "seller123");
             ShopFixture.Post("myshop/topclear", auth("seller2"));
-            gateway("seller2", "");
+            gateway("seller2", "0");
             fx.Ui(() => ShopFixture.Call(fx.Main, "liveItemToolStripMenuItem_Click", null, EventArgs.Empty));
             var form = fx.Ui(() => Application.OpenForms.OfType<LiveItemManagerForm>().Single());
             fx.WaitFor(() => fx.Ui(() => form.Visible) && !online(form));
@@ -114,13 +114,13 @@ namespace SolriLor.Tests
             return $"uid={u["uid"]}&username={user}&access_token={u["access_token"]}&client=pc";
         }
 
-        /// <summary>The gateway as the seller's other client calls it (isLive "" ends the live).</summary>
+        /// <summary>The gateway as the seller's other client calls it (isLive "0" ends the live).</summary>
         private static string gateway(string user, string isLive)
         {
             using (var wc = new WebClient())
             {
                 wc.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-                return wc.UploadString("http://shop-api.example/live/index/gateway", auth(user) + (isLive == "" ? "" : "&is_live=" + isLive));
+                return wc.UploadString("http://shop-api.example/live/index/gateway", auth(user) + "&is_live=" + isLive);
             }
         }
 
@@ -136,6 +136,25 @@ namespace SolriLor.Tests
         {
             withForm(form =>
             {
+                // 全选 in the picker checks every row on the window's own thread; the picker is then closed unconfirmed.
+                var threads = new System.Collections.Concurrent.ConcurrentQueue<int>();
+                int uiThread = fx.Ui(() => System.Threading.Thread.CurrentThread.ManagedThreadId), count = 0;
+                var since = System.Diagnostics.Stopwatch.StartNew();
+                answering(() => ShopFixture.Call(form, "添加商品ToolStripMenuItem_Click", null, EventArgs.Empty), f =>
+                {
+                    var list = f is AddLiveItemForm ? ShopFixture.Field<MSListView>(f, "msListView1") : null;
+                    if (list == null || list.Items.Count < 4) return false;
+                    if (count == 0)
+                    {
+                        count = list.Items.Count;
+                        list.ItemChecked += (s, e) => threads.Enqueue(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                        ShopFixture.Call(f, "全选ToolStripMenuItem_Click", null, EventArgs.Empty);
+                    }
+                    else if (list.CheckedItems.Count == count || since.ElapsedMilliseconds > 10000) f.Close();
+                    return true;
+                });
+                Assert.Equal(Enumerable.Repeat(uiThread, count), threads);
+
                 string before = ids(form);
                 sort(form, 2, "1");
                 var order = before.Split(',');
@@ -192,7 +211,7 @@ namespace SolriLor.Tests
             }
             finally
             {
-                gateway("seller2", "");
+                gateway("seller2", "0");
                 fx.Ui(() => { Application.OpenForms.OfType<PlayerForm>().ToList().ForEach(f => f.Close()); LivePlayer.stop(); return 0; });
             }
         }
@@ -210,7 +229,7 @@ namespace SolriLor.Tests
                 fx.WaitFor(() => PublicElement.liveInfo.list?.Select(i => i.id).SequenceEqual(new[] { "12" }) == true);
                 Assert.Equal(1, PublicElement.liveInfo.is_live);
                 Assert.False(fx.Ui(() => LivePlayer.isPlaying));
-                gateway("seller2", "");
+                gateway("seller2", "0");
                 fx.WaitFor(() => PublicElement.liveInfo.is_live == 0);
             }
             finally

@@ -44,9 +44,10 @@ namespace SolriLor.Tests
 
         private static string[] rows(Control form) => on(form, () => ShopFixture.Field<MSListView>(form, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text + "|" + (i.SubItems.Count > 1 ? i.SubItems[1].Text : "")).ToArray());
 
+        /// <summary>Opens the message centre with a quick double press, the second before the window's thread has made its form.</summary>
         private MsgForm openCenter()
         {
-            fx.Ui(() => ShopFixture.Call(fx.Main, "msgCenterToolStripMenuItem_Click", null, EventArgs.Empty));
+            fx.Ui(() => { ShopFixture.Call(fx.Main, "msgCenterToolStripMenuItem_Click", null, EventArgs.Empty); return ShopFixture.Call(fx.Main, "msgCenterToolStripMenuItem_Click", null, EventArgs.Empty); });
             MsgForm form = null;
             fx.WaitFor(() => (form = typeof(MsgControl).GetField("msgSessionForm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null) as MsgForm) != null && form.IsHandleCreated);
             return form;
@@ -158,8 +159,16 @@ namespace SolriLor.Tests
             forget("6");
             string buyer2 = auth("buyer2", "buyer123"), seller2 = auth("seller2", "seller123");
             fx.WaitFor(() => MsgControl.webSocketCon.isAvailable && MsgControl.webSocketCon.clientID != "");
-            fx.Ui(() => { MsgControl.openChatForm("6", "buyer2"); return 0; });
+            // Opened twice at once, and a message comes before the window's thread has made its form: the window loads it.
+            fx.Ui(() =>
+            {
+                MsgControl.openChatForm("6", "buyer2");
+                MsgControl.openChatForm("6", "buyer2");
+                MsgControl.addNewMsg(new ClassMembers.NewMsg { touid = "6", tousername = "buyer2" });
+                return 0;
+            });
             var view = chat("6");
+            Assert.Single(MsgControl.chatList, c => c.uid == "6");
             // The bind is asynchronous: push until one reaches the open chat.
             fx.WaitFor(() =>
             {
@@ -170,6 +179,7 @@ namespace SolriLor.Tests
             Assert.DoesNotContain(MsgControl.newMsgList, m => m.touid == "6");
 
             PublicElement.MSGReminderMode.mode = PublicElement.MSGReminderMode.ReminderMode.noReminder;
+            fx.WaitFor(() => PublicElement.tts.speakState != LanvaRia.TTS.SpeakState.SPEAKING);
             PublicElement.tts.speakState = LanvaRia.TTS.SpeakState.NOTSPEAK;
             send(seller2, MainForm.myUser.uid, "一条");
             fx.WaitFor(() => fx.Ui(() => MsgControl.newMsgList.Any(m => m.touid == "4" && m.message == "一条")));

@@ -39,6 +39,8 @@ namespace SolriLor.Tests
             fx.Ui(() => ShopFixture.Call(fx.Main, "logout"));
             fx.WaitFor(() => MsgControl.webSocketCon.isAvailable && MsgControl.webSocketCon.clientID != "");
             PublicElement.MSGReminderMode.mode = PublicElement.MSGReminderMode.ReminderMode.ttsReminder;
+            // Speech still running (a reminder spoken before the logout) ends first, as its end sets the state.
+            fx.WaitFor(() => PublicElement.tts.speakState != LanvaRia.TTS.SpeakState.SPEAKING);
             PublicElement.tts.speakState = LanvaRia.TTS.SpeakState.NOTSPEAK;
             ShopFixture.Post("My/msgadd", $"{auth}&touid={buyer2}&subject=&message=" + Uri.EscapeDataString("还在吗"));
             System.Threading.Thread.Sleep(2000);

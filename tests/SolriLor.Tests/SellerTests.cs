@@ -100,23 +100,9 @@ namespace SolriLor.Tests
             return path;
         }
 
-        /// <summary>Trusts the stand-in's certificate in this HOME, as the README's cert-sync line does.</summary>
-        private static void trustCert()
-        {
-            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
-            {
-                string bin = Path.Combine(d.FullName, "stubs", "ShopServer", "bin");
-                if (!Directory.Exists(bin)) continue;
-                string pem = Environment.GetEnvironmentVariable("SHOPSERVER_CERT") ?? Directory.GetFiles(bin, "cert.pem", SearchOption.AllDirectories).OrderByDescending(File.GetLastWriteTime).First();
-                Process.Start(new ProcessStartInfo("cert-sync", "--user \"" + pem + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
-                return;
-            }
-        }
-
         /// <summary>Upload through an open attachmentUploadForm.</summary>
         private void upload(attachmentUploadForm f, string file, string title)
         {
-            trustCert();
             set<TextBox>(f, "filePathTextBox", t => t.Text = file);
             set<TextBox>(f, "titleTextBox", t => t.Text = title);
             click(f, "uploadButton_Click");
@@ -292,8 +278,11 @@ namespace SolriLor.Tests
             // After an add the photo manager opens straight on its upload.
             var up = open<attachmentUploadForm>(() => click(edit, "submitButton_Click"));
             var photos = fx.Ui(() => Application.OpenForms.OfType<ItemPhotoManagerForm>().Last());
+            // A second click while the upload is in flight neither fails nor stops it.
             upload(up, picture(0), "正面");
+            click(up, "uploadButton_Click");
             fx.WaitFor(() => fx.Ui(() => ShopFixture.Field<ListView>(photos, "listView1").Items.Count) == 1, 30000);
+            Assert.DoesNotContain(fx.Boxes, b => b.StartsWith("exception: "));
             close(photos);
             Func<ListViewItem> added = () => items.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text.StartsWith("蓝牙耳机"));
             fx.WaitFor(() => fx.Ui(() => added() != null));

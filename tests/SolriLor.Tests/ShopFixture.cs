@@ -20,6 +20,9 @@ namespace SolriLor.Tests
         private Process server;
         public MainForm Main { get; private set; }
 
+        /// <summary>The stand-in's request log ("POST https://quamelin.cn/api/index/login"), oldest first.</summary>
+        public readonly System.Collections.Concurrent.ConcurrentQueue<string> Requests = new System.Collections.Concurrent.ConcurrentQueue<string>();
+
         /// <summary>Texts of the message boxes the fixture closed, newest last.</summary>
         public readonly System.Collections.Concurrent.ConcurrentQueue<string> Boxes = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
@@ -36,12 +39,15 @@ namespace SolriLor.Tests
             }
             Assert.True(dll != null, "ShopServer.dll not built");
             server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {port}") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            server.OutputDataReceived += (s, e) => { };
+            server.OutputDataReceived += (s, e) => { if (e.Data != null) Requests.Enqueue(e.Data); };
             server.ErrorDataReceived += (s, e) => { };
             server.BeginOutputReadLine();
             server.BeginErrorReadLine();
             poll(() => { try { using (new TcpClient("127.0.0.1", port)) return true; } catch { return false; } }, 30000);
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            // The client reaches its API over HTTPS: the stand-in's certificate is trusted in this HOME, as the README's cert-sync line does.
+            string pem = Environment.GetEnvironmentVariable("SHOPSERVER_CERT") ?? Path.Combine(Path.GetDirectoryName(dll), "cert.pem");
+            Process.Start(new ProcessStartInfo("cert-sync", "--user \"" + pem + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
 
             // All forms run on one STA thread, as in the program (Mono marshals every async callback to
             // the thread that made the first control). The licence check fires while PublicElement is first

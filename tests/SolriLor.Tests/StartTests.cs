@@ -26,6 +26,9 @@ namespace SolriLor.Tests
 
             fx.Login("buyer", "buyer123");
             Assert.Contains("buyer", fx.Ui(() => fx.Main.Text));
+            // The login and the token after it go over HTTPS only.
+            Assert.Contains("POST https://quamelin.cn/api/index/login", fx.Requests);
+            Assert.DoesNotContain(fx.Requests, r => r.Contains(" http://quamelin.cn/"));
 
             fx.Ui(() => { list.Items.Clear(); ShopFixture.Call(fx.Main, "allItemsToolStripMenuItem_Click", null, EventArgs.Empty); return 0; });
             fx.WaitFor(() => fx.Ui(() => list.Items.Count) > 0);

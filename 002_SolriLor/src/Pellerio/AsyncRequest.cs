@@ -109,7 +109,7 @@ namespace Pellerio
             // is expected.
             if (connectState)
                 Abort();
-            var item = HttpItem.getItem(url, charset, headers);
+            var item = HttpItem.getItem(url, charset, headers, cookies);
             asyncRequest(item, result =>
             {
                 // The arguments are carried back with the result so a shared callback can tell
@@ -132,7 +132,7 @@ namespace Pellerio
         {
             if (connectState)
                 Abort();
-            var item = HttpItem.getPostItem(url, postData, charset, headers);
+            var item = HttpItem.getPostItem(url, postData, charset, headers, cookies);
             asyncRequest(item, result =>
             {
                 var data = new CallBackData

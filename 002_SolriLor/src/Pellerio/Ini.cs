@@ -80,6 +80,7 @@ namespace Pellerio
             int resultBidesCount = GetPrivateProfileSectionNames(sectionNameBufferPointer, SectionNameBufferSize, path);
             if (resultBidesCount == 0)
             {
+                System.Runtime.InteropServices.Marshal.FreeCoTaskMem(sectionNameBufferPointer);
                 return valueArrary;
             }
             string allSectionNames = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(sectionNameBufferPointer, resultBidesCount).ToString();
@@ -121,11 +122,11 @@ namespace Pellerio
             string[,] sections = new string[valueArray.Length, 2];
             for (int i = 0; i < valueArray.Length; i++)
             {
-                // Every entry must contain '=', since a -1 index makes Substring throw. Only the
-                // first '=' splits, so "k=a=b" gives {"k", "a=b"}.
+                // An entry without '=' is a key with an empty value. Only the first '=' splits, so
+                // "k=a=b" gives {"k", "a=b"}.
                 int equalPos = valueArray[i].IndexOf('=');
-                sections[i, 0] = valueArray[i].Substring(0, equalPos);
-                sections[i, 1] = valueArray[i].Substring(equalPos + 1);
+                sections[i, 0] = equalPos < 0 ? valueArray[i] : valueArray[i].Substring(0, equalPos);
+                sections[i, 1] = equalPos < 0 ? "" : valueArray[i].Substring(equalPos + 1);
             }
 
             return sections;

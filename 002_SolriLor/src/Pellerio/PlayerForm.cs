@@ -115,11 +115,11 @@ namespace Pellerio
                 // fullscreen and returns early, so the system restore cannot override the bounds
                 // just put back.
                 case WM_SYSCOMMAND:
-                    if ((int)m.WParam == SC_MAXIMIZE)
+                    if (((int)m.WParam & 0xFFF0) == SC_MAXIMIZE)
                     {
                         fullScreen.EnterFullScreen(this);
                     }
-                    else if ((int)m.WParam == SC_RESTORE)
+                    else if (((int)m.WParam & 0xFFF0) == SC_RESTORE)
                     {
                         fullScreen.LeaveFullScreen(this);
                         return;

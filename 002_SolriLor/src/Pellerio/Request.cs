@@ -11,11 +11,11 @@ namespace Pellerio
     {
         public static string get(string url, string charset = null, Dictionary<string, string> headers = null,
                                  string cookies = null)
-           => request(HttpItem.getItem(url, charset, headers)).Html;
+           => request(HttpItem.getItem(url, charset, headers, cookies)).Html;
 
         public static string post(string url, string postData, string charset = null,
             Dictionary<string, string> headers = null, string cookies = null)
-           => request(HttpItem.getPostItem(url, postData, charset, headers)).Html;
+           => request(HttpItem.getPostItem(url, postData, charset, headers, cookies)).Html;
 
         public static HttpResult request(HttpItem item)
         {

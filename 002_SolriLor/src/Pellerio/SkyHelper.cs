@@ -227,15 +227,15 @@ namespace Pellerio
         /// dateTime格式时间戳转换为Unix时间戳格式
         public static long GetTimeStamp()
         {
-            // Seconds since the Unix epoch taken from local wall-clock time, not UTC.
+            // Seconds since the Unix epoch in UTC, whatever the machine's time zone.
             // Convert.ToInt64 rounds to the nearest whole second.
-            return Convert.ToInt64((DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
+            return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
         }
 
         /// dateTime格式时间戳转换为Unix时间戳格式
         public static long GetTimeStamp(DateTime date)
         {
-            return Convert.ToInt64((date - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
+            return Convert.ToInt64((date.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds);
         }
 
         /// Unix时间戳转为C#格式时间
@@ -376,7 +376,7 @@ namespace Pellerio
         public sealed class MD5Hashing
         {
             /// <summary>
-            /// One MD5 instance is shared by every HashString call.
+            /// One MD5 instance is shared by every HashString call, one call at a time.
             /// </summary>
             private static System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
             private MD5Hashing()
@@ -402,7 +402,11 @@ namespace Pellerio
             /// <returns>加密后的字符</returns>
             public static string HashString(Encoding encode, string sourceString)
             {
-                byte[] source = md5.ComputeHash(encode.GetBytes(sourceString));//生成MD5摘要
+                byte[] source;
+                lock (md5)
+                {
+                    source = md5.ComputeHash(encode.GetBytes(sourceString));//生成MD5摘要
+                }
                 StringBuilder sBuilder = new StringBuilder();
                 for (int i = 0; i < source.Length; i++)
                 {
@@ -423,10 +427,12 @@ namespace Pellerio
                 try
                 {
                     // Any failure to open or read the file returns "" instead of throwing.
-                    FileStream file = new System.IO.FileStream(fileName, System.IO.FileMode.Open, FileAccess.Read);
-                    System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-                    byte[] retVal = md5.ComputeHash(file);
-                    file.Close();
+                    byte[] retVal;
+                    using (FileStream file = new System.IO.FileStream(fileName, System.IO.FileMode.Open, FileAccess.Read))
+                    {
+                        System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
+                        retVal = md5.ComputeHash(file);
+                    }
 
                     StringBuilder sBuilder = new StringBuilder();
                     for (int i = 0; i < retVal.Length; i++)

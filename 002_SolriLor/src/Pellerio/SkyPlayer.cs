@@ -947,7 +947,7 @@ namespace Pellerio
                                 webClient.Headers.Add("User-Agent: Mozilla/5.0 (Windows NT 6.1; WOW64; Trident/7.0; rv:11.0) like Gecko");
                                 webClient.OpenReadCompleted += (object s, OpenReadCompletedEventArgs e) =>
                                 {
-                                    if (e.Error != null)
+                                    if (e.Error != null && !e.Cancelled)
                                     {
                                         encounteredError(this, EventArgs.Empty);
                                         return;

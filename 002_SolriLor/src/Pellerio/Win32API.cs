@@ -169,7 +169,7 @@ namespace Pellerio
             AttachThreadInput(mytid, foreid, true);
             if ((GetWindowLongW(hwnd, -16) & 0x10000000L) == 0)
             {
-                ShowWindow(hwnd, 0x10000000);
+                ShowWindow(hwnd, 5);
             }
             // -16 is GWL_STYLE, and 0x20000000 is WS_MINIMIZE. A minimized window is restored;
             // otherwise it is shown with SW_SHOW (5).

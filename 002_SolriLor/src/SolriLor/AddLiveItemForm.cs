@@ -147,7 +147,7 @@ namespace SolriLor
             {
                 return;
             }
-            new Action(() =>
+            this.BeginInvoke(new Action(() =>
             {
                 for (int i = 0; i < msListView1.Items.Count; i++)
                 {
@@ -164,7 +164,7 @@ namespace SolriLor
                         break;
                     }
                 }
-            }).BeginInvoke(null, null);
+            }));
         }
 
         #endregion

@@ -160,7 +160,9 @@ namespace SolriLor
             AddAddressForm aaf = new AddAddressForm(null);
             // The list is reloaded only when the dialog returns OK. The new load selects the first
             // address.
-            if (aaf.ShowDialog() != DialogResult.OK)
+            DialogResult result = aaf.ShowDialog();
+            aaf.Dispose();
+            if (result != DialogResult.OK)
             {
                 return;
             }
@@ -178,7 +180,9 @@ namespace SolriLor
             int index = listView1.FocusedItem.Index;
             //打开修改地址窗口
             AddAddressForm about = new AddAddressForm(item);
-            if (about.ShowDialog() != DialogResult.OK)
+            DialogResult result = about.ShowDialog();
+            about.Dispose();
+            if (result != DialogResult.OK)
             {
                 return;
             }

@@ -198,7 +198,7 @@ namespace SolriLor
         /// </summary>
         public void getTransferList()
         {
-            Shop.transferList((cbData) =>
+            Shop.transferList((cbData) => this.BeginInvoke(new Action(() =>
             {
                 try
                 {
@@ -244,7 +244,7 @@ namespace SolriLor
                 {
                     MessageBox.Show(e.Message);
                 }
-            }, null);
+            })), null);
         }
 
         #region 选择时间
@@ -384,6 +384,7 @@ namespace SolriLor
                 // Transfer details come from the row's Tag, with no further request.
                 var form = new ContentForm("转账详情", getTransferDetail(transferListItem), 300, 300, false, false);
                 form.ShowDialog();
+                form.Dispose();
             }
         }
 
@@ -400,6 +401,7 @@ namespace SolriLor
                     Shop.SoldDetail item = JsonConvert.DeserializeObject<Shop.SoldDetail>(cbData.content);
                     var form = new ContentForm(string.Format("{0} - 订单详情", item.itemname), getOrderDetail(item), 300, 300, false, false);
                     form.ShowDialog();
+                    form.Dispose();
                 }
                 catch (Exception e)
                 {

@@ -113,7 +113,7 @@ namespace SolriLor
             if (item == null) {
                 timer.Stop();
             }
-            long timestamp = CommonFunctions.GetTimeStamp() - 8 * 3600;
+            long timestamp = CommonFunctions.GetTimeStamp();
             if (item.pay_timeout < timestamp)
             {
                 timer.Stop();

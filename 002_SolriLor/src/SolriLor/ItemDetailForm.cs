@@ -180,6 +180,7 @@ namespace SolriLor
             // ShowDialog blocks this window until the viewer closes.
             PhotoViewerForm ss = new PhotoViewerForm(item.photo, "", 0, string.Format("{0} -- 图片", item.name));   //页面会堵塞，直到结束
             ss.ShowDialog();
+            ss.Dispose();
         }
 
         private void contactQQToolStripMenuItem_Click(object sender, EventArgs e)

@@ -57,7 +57,9 @@ namespace SolriLor
                 return;
             }
             attachmentUploadForm f = new attachmentUploadForm("item", "", itemId);
-            if (f.ShowDialog() != DialogResult.OK) return;
+            DialogResult result = f.ShowDialog();
+            f.Dispose();
+            if (result != DialogResult.OK) return;
 
             resDialogResult = DialogResult.OK;
             getItemPhotoList(itemId);
@@ -207,7 +209,9 @@ namespace SolriLor
             if (isOpen)
             {
                 attachmentUploadForm f = new attachmentUploadForm("item", "", itemId);
-                if (f.ShowDialog() != DialogResult.OK)
+                DialogResult result = f.ShowDialog();
+                f.Dispose();
+                if (result != DialogResult.OK)
                 {
                     Close();
                     return;
@@ -241,6 +245,7 @@ namespace SolriLor
 
             PhotoViewerForm photoViewer = new PhotoViewerForm(urlList, "", startPosition, "商品图片预览");
             photoViewer.ShowDialog();
+            photoViewer.Dispose();
         }
 
         private void listView1_KeyDown(object sender, KeyEventArgs e)

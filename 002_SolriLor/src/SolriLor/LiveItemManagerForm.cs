@@ -380,6 +380,7 @@ namespace SolriLor
             this.Hide();
             AddLiveItemForm aForm = new AddLiveItemForm();
             aForm.ShowDialog();
+            aForm.Dispose();
             this.Show();
 
             if (aForm.resultList == null || aForm.resultList.Count < 1)
@@ -516,7 +517,7 @@ namespace SolriLor
                 // positions. If that row has no product tag, the typed 1-based position is used
                 // instead.
                 int liveSortIndex = this.msListView1.Items[newIndex - 1]?.Tag is ClassData.Item wItem ? wItem.sort_live : newIndex;
-                if (oldIndex < newIndex)
+                if (oldIndex < newIndex - 1)
                 { liveSortIndex += 1; }//顺序移动了，补差值
 
                 liveSort(this.msListView1.FocusedItem, liveSortIndex);
@@ -941,8 +942,8 @@ namespace SolriLor
                   }
               });
 
-            // An empty state is passed to the gateway here.
-            this.gateway("", cb);
+            // "0" tells the gateway that the live has ended.
+            this.gateway("0", cb);
         }
 
         private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)

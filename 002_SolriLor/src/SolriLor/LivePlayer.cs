@@ -230,7 +230,10 @@ namespace SolriLor
                         lf = new WebLiveForm(url);
                         lf.ShowDialog();
                     }
-                    catch { }
+                    catch (Exception e)
+                    {
+                        System.Windows.Forms.MessageBox.Show(e.Message, "提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    }
                     finally
                     {
                         // Runs even if the form throws, so endCB is always called and the static
@@ -243,7 +246,8 @@ namespace SolriLor
                 td.SetApartmentState(ApartmentState.STA);
                 td.Start();
             }
-            else Win32API.SetTopWindow(lf.Handle);
+            // The form may not be made yet on its thread; it comes up in front by itself then.
+            else if (lf != null) Win32API.SetTopWindow(lf.Handle);
         }
         /// <summary>
         /// 关闭邀约视频窗口
@@ -251,9 +255,16 @@ namespace SolriLor
         public static void closeForm()
         {
             // Called from the form's own thread after ShowDialog returns and also from Destruction
-            // on other threads.
+            // on other threads. From another thread the close is posted to the form's thread, whose
+            // ShowDialog then returns and calls this again there.
+            var form = lf;
+            if (form != null && form.InvokeRequired)
+            {
+                form.BeginInvoke(new Action(form.Close));
+                return;
+            }
             if (lf != null) if (lf.Handle.ToInt32() != 0) lf.Close();
-            if (lf != null && lf.IsDisposed) lf.Dispose();
+            if (lf != null && !lf.IsDisposed) lf.Dispose();
             // Clearing both fields is what lets the next showForm create a new thread and form.
             lf = null; td = null;
         }
@@ -265,7 +276,7 @@ namespace SolriLor
             isGlobalPlayed = false;
             // The player window is closed by posting WM_CLOSE to its handle.
             if (p.playFormForHandle != IntPtr.Zero) Win32API.SendMessage(p.playFormForHandle, Win32API.WM_CLOSE, 0, 0);
-            if (isMute) mute();
+            if (isMute) p.toggleMute();
             p.clearMediaList();
             closeForm();
            

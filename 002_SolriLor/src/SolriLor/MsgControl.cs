@@ -49,6 +49,11 @@ namespace SolriLor
             {
                 if (msgViewIsAlive() == true)
                 {
+                    // The window thread has not made its form yet; the form opens by itself.
+                    if (viewForm == null)
+                    {
+                        return;
+                    }
                     if (string.IsNullOrEmpty(otherTitle) ||
                         string.IsNullOrEmpty(otherData))
                     {
@@ -271,6 +276,11 @@ namespace SolriLor
                     bool isAlive = chatList[i].mViewForm.msgViewIsAlive();
                     if (isAlive == true)
                     {
+                        // A window still starting has no form yet; it loads this message with its list.
+                        if (chatList[i].mViewForm.viewForm == null)
+                        {
+                            return;
+                        }
                         string tmpTitle = chatList[i].mViewForm.viewForm.otherTitle;
                         string tmpData = chatList[i].mViewForm.viewForm.otherData;
                         chatList[i].mViewForm.viewForm.resetMsgParameter(newMsg.touid, newMsg.tousername, tmpTitle, tmpData);
@@ -343,6 +353,11 @@ namespace SolriLor
 
             if (msgSessionIsAlive() == true)
             {
+                // The session thread has not made its form yet; the window opens by itself.
+                if (msgSessionForm == null)
+                {
+                    return;
+                }
                 // If the session window is already in front, the user only hears a ding, so a
                 // repeated shortcut gives feedback without reloading.
                 if (Win32API.GetForegroundWindow() == msgSessionForm.Handle)
@@ -379,13 +394,13 @@ namespace SolriLor
         {
             set
             {
-                if (msgSessionIsAlive() == true)
+                if (msgSessionIsAlive() == true && msgSessionForm != null)
                 {
                     if (Win32API.GetForegroundWindow() == msgSessionForm.Handle &&
                         value == true)
                     {
                         // 由于异步请求限制需要在主窗口线程中调用
-                        msgSessionForm.flushMsgList();
+                        msgSessionForm.BeginInvoke(new Action(msgSessionForm.flushMsgList));
                     }
                     msgSessionForm.isActivateFormFlushMsgSessionList = value;
                 }

@@ -464,7 +464,7 @@ namespace SolriLor
             }
             // Leaving a conversation with unsent text needs confirmation; reopening the same user
             // or leaving target "0" does not ask.
-            if(toUserId != this.toUserId && this.toUserId != "0" && textBox.Text.Trim()!="")
+            if(toUserId != this.toUserId && this.toUserId != "0" && textBox.Text.Trim()!="" && textBox.Text != msgText_DETAIL)
             {
                 if (MessageBox.Show($"与{this.toUserName}的会话中还有未发送的消息，您确定离开吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes) return;
 

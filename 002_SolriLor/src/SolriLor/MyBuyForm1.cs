@@ -308,11 +308,10 @@ namespace SolriLor
                 return false;
             }
 
-            // The order stays payable until eight hours past its pay_timeout. For example, with
-            // pay_timeout 1000000 and a current stamp of 1020000, 1000000 < 1020000 - 28800 =
-            // 991200 is false, so the order is still valid. Once the stamp passes 1028800, the
-            // check fails.
-            if (item.pay_timeout < CommonFunctions.GetTimeStamp() - 8 * 3600)
+            // The order stays payable until its pay_timeout. For example, with pay_timeout 1000000
+            // and a current stamp of 999990, the order is still valid. Once the stamp passes
+            // 1000000, the check fails.
+            if (item.pay_timeout < CommonFunctions.GetTimeStamp())
             {
                 return false;
             }
@@ -704,6 +703,7 @@ namespace SolriLor
             string orderDetail = getOrderDetail(item);
             ContentForm contentForm = new ContentForm(title, orderDetail);
             contentForm.ShowDialog();
+            contentForm.Dispose();
         }
 
         private void getCancel(string id)
@@ -1016,9 +1016,9 @@ namespace SolriLor
 
         private void soldItemShipTime(string soldItemID)
         {
-            // This reply is handled without BeginInvoke. The list is not reloaded, so the shown
+            // The reply is handled on the form's thread. The list is not reloaded, so the shown
             // deadline only updates on the next refresh.
-            MainForm.myUser.soldItemShipTime(soldItemID, new Action<AsyncRequest.CallBackData>(delegate (AsyncRequest.CallBackData cbData) {
+            MainForm.myUser.soldItemShipTime(soldItemID, new Action<AsyncRequest.CallBackData>((AsyncRequest.CallBackData cbData) => this.BeginInvoke(new Action(() => {
                 try
                 {
                     Json_Errmsg cba = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
@@ -1039,7 +1039,7 @@ namespace SolriLor
                 }
 
 
-            }));
+            }))));
         }
 
         private void extendedShipTimeButton_Click(object sender, EventArgs e)

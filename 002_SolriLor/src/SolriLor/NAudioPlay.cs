@@ -77,6 +77,7 @@ namespace SolriLor
             {
                 _device.PlaybackStopped -= Device_OnPlaybackStopped;
                 _device?.Dispose();
+                _device = null;
             } 
         }
 
@@ -86,6 +87,7 @@ namespace SolriLor
         public void DisposeAll()
         {
             _reader?.Dispose();
+            _reader = null;
             DisposeDevice();
         }
     }

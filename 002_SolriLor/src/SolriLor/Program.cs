@@ -85,7 +85,7 @@ namespace SolriLor
                     {
                         return true;
                     }
-                    else if ((MainHandleClassName != ClassName) && (MainThreadId == ThreadId) && (MainProcessId == ProcessId) && (MainHandle.ToInt32() != hWnd.ToInt32()))
+                    else if ((MainHandleClassName.ToString() != ClassName.ToString()) && (MainThreadId == ThreadId) && (MainProcessId == ProcessId) && (MainHandle.ToInt32() != hWnd.ToInt32()))
                     {
                         StringBuilder WindowText = new StringBuilder(256);
                         Win32API.GetWindowText(hWnd, WindowText, WindowText.Capacity);

@@ -15,7 +15,7 @@ namespace SolriLor
         public const string WINTITLE = "一同选购";
         public const string LOGINTITLE = "一同购物-用户登录";
         public const string WebsiteURL = "http://quamelin.cn/";
-        public const string apiURL = "http://quamelin.cn/";
+        public const string apiURL = "https://quamelin.cn/";
 
         public static bool isNoviceGuide
         {
@@ -738,7 +738,7 @@ namespace SolriLor
         public static void SetFileRole(string foldPath)
         {
             DirectorySecurity dirSecutiry = new DirectorySecurity();
-            dirSecutiry.AddAccessRule(new FileSystemAccessRule("Everyone", FileSystemRights.FullControl,
+            dirSecutiry.AddAccessRule(new FileSystemAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl,
                 InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
                 PropagationFlags.None, AccessControlType.Allow));
             Directory.SetAccessControl(foldPath, dirSecutiry);

@@ -268,7 +268,7 @@ namespace SolriLor
 
             // This is the only call that uses a full absolute address. All the others pass a path
             // relative to the shop service.
-            PublicElement.submit("http://shop-api.example/live/index/gateway", pm, true, cbMethod,isAsync: true, moreData, new AsyncRequest(false));
+            PublicElement.submit("https://shop-api.example/live/index/gateway", pm, true, cbMethod,isAsync: true, moreData, new AsyncRequest(false));
         }
         /// <summary>
         /// 获取要爆单的商品

@@ -214,6 +214,7 @@ namespace SolriLor
                         // any other result it stays open with its old content.
                         this.Close();
                     }
+                    srf.Dispose();
                 };
                 MainForm.form.getRegshopptc(regshopptcAct);
             };
@@ -247,7 +248,9 @@ namespace SolriLor
             // Uploads against the shop's own id with the "shop" category.
             attachmentUploadForm auf = new attachmentUploadForm("shop", shop.id, "");
             // A cancelled or failed upload leaves the display untouched.
-            if (auf.ShowDialog() != DialogResult.OK)
+            DialogResult result = auf.ShowDialog();
+            auf.Dispose();
+            if (result != DialogResult.OK)
             {
                 return;
             }
@@ -392,7 +395,7 @@ namespace SolriLor
                     // A null response also takes this branch, since null?.errno is not equal to 0.
                     if (shop?.errno != 0)
                     {
-                        MessageBox.Show(shop.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(shop?.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                     string content = "";

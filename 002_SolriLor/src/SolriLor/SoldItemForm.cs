@@ -657,7 +657,7 @@ namespace SolriLor
         {
             // The callback runs only with a non-empty carrier list or with a server error. An
             // empty list shows a message and stops, and a parse failure is reported here.
-            ClassMembers.getExpressList((AsyncRequest.CallBackData cbData) => {
+            ClassMembers.getExpressList((AsyncRequest.CallBackData cbData) => this.BeginInvoke(new Action(() => {
                 try
                 {
                     ExpressList elInfo = JsonConvert.DeserializeObject<ExpressList>(cbData.content);
@@ -684,7 +684,7 @@ namespace SolriLor
                     
                     MessageBox.Show("获取快递公司列表数据失败！" + $"\r\n{exp.Message}");
                 }
-            });
+            })));
         }
 
         /// <summary>
@@ -880,7 +880,7 @@ namespace SolriLor
         }
         void soldItemShipTime(string soldItemID)
         {
-            MainForm.myUser.soldItemShipTime(soldItemID, (AsyncRequest.CallBackData cbData) => {
+            MainForm.myUser.soldItemShipTime(soldItemID, (AsyncRequest.CallBackData cbData) => this.BeginInvoke(new Action(() => {
                 try
                 {
                     Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
@@ -896,7 +896,7 @@ namespace SolriLor
                 {
                     MessageBox.Show($"延长收货失败\r\n{exp.Message}", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-            });
+            })));
         }
 
         private void orderTabControl_Enter(object sender, EventArgs e)

@@ -75,6 +75,8 @@ namespace SolriLor
             {
                 return;
             }
+            // The button stays off while the request is pending, so the refund is sent once.
+            submitButton.Enabled = false;
             setRefund(refund_type, "", refund_reason);
         }
 
@@ -98,6 +100,7 @@ namespace SolriLor
                         // A non-zero errno keeps the dialog open so the user can retry.
                         if (refundResult.errno != 0)
                         {
+                            submitButton.Enabled = true;
                             MessageBox.Show(refundResult.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
                         }
@@ -110,6 +113,7 @@ namespace SolriLor
                     }
                     catch (Exception e)
                     {
+                        submitButton.Enabled = true;
                         MessageBox.Show(e.Message, "提交退款申请失败");
                     }
                 }));

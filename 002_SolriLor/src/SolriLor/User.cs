@@ -193,9 +193,7 @@ namespace SolriLor
             postData.Add("mobile", mobile);
             postData.Add("phonecode", phonecode);
 
-            // The final argument passed as moreData is null, so the callback receives no extra
-            // data for registration.
-            PublicElement.submit("index/regist", postData, true, cbMethod, true , null, newThread);
+            PublicElement.submit("index/regist", postData, true, cbMethod, true , moreData, newThread);
         }
 
         /*=================================================================
@@ -231,7 +229,7 @@ namespace SolriLor
 
             // The QQ unionid, openid and access_token are posted together with the normal sign-up
             // fields, so a new account and its QQ binding are created in one request.
-            PublicElement.submit("index/registqq", postData, true, cbMethod, true, null, newThread);
+            PublicElement.submit("index/registqq", postData, true, cbMethod, true, moreData, newThread);
         }
 
 
@@ -255,9 +253,8 @@ namespace SolriLor
             postData.Add("password", password);
             postData.Add("unionid", unionid);
 
-            // Only username, password and unionid are sent, binding QQ to an existing account; no
-            // thread object is passed.
-            PublicElement.submit("index/bindqq", postData, true, cbMethod , true , moreData);
+            // Only username, password and unionid are sent, binding QQ to an existing account.
+            PublicElement.submit("index/bindqq", postData, true, cbMethod , true , moreData, newThread);
         }
 
 

@@ -290,7 +290,7 @@ namespace SolriLor
                     }
                     else
                     {
-                        MessageBox.Show(user.errmsg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(user?.errmsg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                 }
@@ -323,6 +323,7 @@ namespace SolriLor
         {
             var form = new User_LoginWebBrowserForm("QQ账号一键登录");
             form.ShowDialog();
+            form.Dispose();
             QQUserResult qqUserResult = null;
             try
             {
@@ -565,7 +566,7 @@ namespace SolriLor
             this.Text = title;
             webBrowser1.ScriptErrorsSuppressed = true;
 
-            webBrowser1.Navigate("http://api.shop.example/api/oauth/index/type/qq");
+            webBrowser1.Navigate("https://api.shop.example/api/oauth/index/type/qq");
         }
 
         private void webBrowser1_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
@@ -580,7 +581,7 @@ namespace SolriLor
         {
             var url = e.Url.ToString();
 
-            if (e.Url.AbsoluteUri.IndexOf("http://api.shop.example/API/Oauth/callback/type/qq?") == 0)
+            if (e.Url.AbsoluteUri.IndexOf("https://api.shop.example/API/Oauth/callback/type/qq?") == 0)
             {
                 result = webBrowser1.Document.Body.InnerText;
                 this.Close();

@@ -75,7 +75,10 @@ namespace SolriLor {
       this.req.Timeout = 100000;
       using (WebResponse resp = req.GetResponse()) {
         using (Stream sr = resp.GetResponseStream()) {
-		  return Image.FromStream(sr);
+		  // The image needs its stream for as long as it lives, so it gets a copy that stays open.
+		  MemoryStream ms = new MemoryStream();
+		  sr.CopyTo(ms);
+		  return Image.FromStream(ms);
         }
       }
       } catch {

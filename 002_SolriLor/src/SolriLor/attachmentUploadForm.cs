@@ -81,6 +81,11 @@ namespace SolriLor
         /// <param name="e"></param>
         private void uploadButton_Click(object sender, EventArgs e)
         {
+            // One upload at a time: the WebClient takes no second request while one is in flight.
+            if (client.IsBusy)
+            {
+                return;
+            }
             string _filePath = this.filePathTextBox.Text.Trim();
 
             if (string.IsNullOrEmpty(_filePath))

@@ -47,6 +47,7 @@ namespace SolriLor
             this.textBox1.Name = "textBox1";
             this.textBox1.Size = new System.Drawing.Size(350, 21);
             this.textBox1.TabIndex = 2;
+            this.textBox1.UseSystemPasswordChar = true;
             // 
             // button1
             // 
