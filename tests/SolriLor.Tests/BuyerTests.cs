@@ -259,6 +259,8 @@ namespace SolriLor.Tests
                 fx.WaitFor(() => fx.Ui(() => cb(n).Items.Cast<object>().Any(o => o.ToString() == name)));
                 Ui(() => cb(n).SelectedItem = cb(n).Items.Cast<object>().First(o => o.ToString() == name));
             };
+            // The first province's cities and counties load first: a pick before their answers come would race them.
+            fx.WaitFor(() => fx.Ui(() => cb("countyComboBox").Items.Count) > 0);
             pick("provinceComboBox", "浙江省");
             pick("cityComboBox", "杭州市");
             pick("countyComboBox", "余杭区");
@@ -316,7 +318,10 @@ namespace SolriLor.Tests
             var select = Open<Buy_SelectPaymentModeForm>();
             Assert.Contains("剩余时间", fx.Ui(() => select.Text));
             Ui(() => Call(select, "submitButton_Click"));
+            var rowB = fx.Ui(() => lv.Items.Cast<ListViewItem>().FirstOrDefault(order(b)));
             Close(Open<BuyPayForm>());
+            // Closing the payment windows reloads the list; its rows are new once that answer is in, before the next step's.
+            fx.WaitFor(() => fx.Ui(() => { var row = lv.Items.Cast<ListViewItem>().FirstOrDefault(order(b)); return row != null && row != rowB; }));
             Focus(lv, order(b));
             menu("关闭交易toolStripMenuItem");
             fx.WaitFor(() => state(b) == null);
@@ -366,8 +371,10 @@ namespace SolriLor.Tests
 
             tab(6, b, "关闭交易");
             Focus(lv, order(b));
+            // The detail that 再次购买 opens runs its loop inside my's, so it is the one closed before my.
+            var details = fx.Ui(() => Application.OpenForms.OfType<ItemDetailForm>().ToArray());
             menu("再次购买ToolStripMenuItem");
-            Close(Open<ItemDetailForm>());
+            Close(Open<ItemDetailForm>(f => !details.Contains(f)));
             Close(my);
         }
 

@@ -22,6 +22,8 @@ namespace SolriLor.Tests
         public SellerTests(ShopFixture fx)
         {
             this.fx = fx;
+            // Should the fixture's closer reach a confirm box first, it gives the same answer.
+            fx.Answer = (text, buttons) => buttons == MessageBoxButtons.OK ? DialogResult.None : buttons == MessageBoxButtons.OKCancel ? DialogResult.OK : DialogResult.Yes;
             if (agreeTimer != null) return;
             // Confirm boxes (Yes/No, OK/Cancel) are agreed to before the fixture's closer cancels them.
             fx.Ui(() =>

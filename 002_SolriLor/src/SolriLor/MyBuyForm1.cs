@@ -274,7 +274,7 @@ namespace SolriLor
             }
 
             // Even when the server still lists the order as awaiting payment, no payment dialog
-            // opens once the deadline plus its grace period has passed.
+            // opens once the deadline has passed.
             if (!checkPaymentTimeoutIsValidity(item))
             {
                 MessageBox.Show("订单支付时间已过期", "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
