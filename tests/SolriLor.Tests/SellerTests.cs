@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -16,42 +15,11 @@ namespace SolriLor.Tests
     public class SellerTests : IDisposable
     {
         private readonly ShopFixture fx;
-        /// <summary>Held here so the collector never stops it.</summary>
-        private static Timer agreeTimer;
-
         public SellerTests(ShopFixture fx)
         {
             this.fx = fx;
-            // Should the fixture's closer reach a confirm box first, it gives the same answer.
+            // The fixture's closer agrees to confirm boxes (Yes/No, OK/Cancel) and closes the others.
             fx.Answer = (text, buttons) => buttons == MessageBoxButtons.OK ? DialogResult.None : buttons == MessageBoxButtons.OKCancel ? DialogResult.OK : DialogResult.Yes;
-            if (agreeTimer != null) return;
-            // Confirm boxes (Yes/No, OK/Cancel) are agreed to before the fixture's closer cancels them.
-            fx.Ui(() =>
-            {
-                var agreed = new System.Collections.Generic.HashSet<Form>();
-                EventHandler agree = (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToArray())
-                    {
-                        try
-                        {
-                            var buttons = ShopFixture.Field<MessageBoxButtons>(f, "msgbox_buttons");
-                            if (buttons == MessageBoxButtons.OK || !agreed.Add(f)) continue;
-                            fx.Boxes.Enqueue("confirm: " + ShopFixture.Field<string>(f, "msgbox_text"));
-                            f.DialogResult = buttons == MessageBoxButtons.OKCancel ? DialogResult.OK : DialogResult.Yes;
-                        }
-                        catch (Exception ex)
-                        {
-                            fx.Boxes.Enqueue("agree failed: " + ex.Message);
-                        }
-                    }
-                };
-                Application.Idle += agree;
-                agreeTimer = new Timer { Interval = 20 };
-                agreeTimer.Tick += agree;
-                agreeTimer.Start();
-                return 0;
-            });
         }
 
         public void Dispose()
