@@ -341,25 +341,25 @@ namespace LanvaRia
         /// </summary>
         public void resume()
         {
-            bool movedOn = false;
+            bool isResume = false;
             switch (curEngine)
             {
                 case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         spVoice.Resume();
-                        movedOn = true;
+                        isResume = true;
                     }
                     break;
                 case ENGINE.AISOUND: //语音合成
                     if (aisound != null)
                     {
                         aisound.resume();
-                        movedOn = true;
+                        isResume = true;
                     }
                     break;
             }
-            if (movedOn)
+            if (isResume)
             {
                 speakState = SpeakState.SPEAKING;
             }
@@ -370,25 +370,25 @@ namespace LanvaRia
         /// </summary>
         public void stop()
         {
-            bool movedOn = false;
+            bool isStop = false;
             switch (curEngine)
             {
                 case ENGINE.SAPI5:
                     if (spVoice != null)
                     {
                         spVoice.Stop();
-                        movedOn = true;
+                        isStop = true;
                     }
                     break;
                 case ENGINE.AISOUND: //语音合成
                     if (aisound != null)
                     {
                         aisound.cancel();
-                        movedOn = true;
+                        isStop = true;
                     }
                     break;
             }
-            if (movedOn)
+            if (isStop)
             {
                 speakState = SpeakState.SPEAKED;
             }
