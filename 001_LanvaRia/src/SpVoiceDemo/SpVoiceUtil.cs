@@ -153,11 +153,10 @@ namespace SpVoiceDemo
             List<DeviceCS> l = new List<DeviceCS>();
             for (int i = 0; i < voice.GetAudioOutputs("", "").Count; i++)
             {
-                int n = i;
                 string s = voice.GetAudioOutputs("", "").Item(i).GetDescription(0);
                 // The label is one-based, for example "1.name" for index 0, while the stored index
                 // stays zero-based.
-                l.Add(new DeviceCS(n, s, (n + 1).ToString() + "." + s));
+                l.Add(new DeviceCS(i, s, (i + 1).ToString() + "." + s));
             }
             return l.ToArray();
         }
@@ -167,12 +166,11 @@ namespace SpVoiceDemo
             List<VoiceCS> l = new List<VoiceCS>();
 
             // Only voices whose language attribute is 804 are listed.
-            ISpeechObjectTokens voice = this.voice.GetVoices("language=804", "");
-            int num = voice.Count;
-            for (int i = 0; i < num; i++)
+            ISpeechObjectTokens voices = this.voice.GetVoices("language=804", "");
+            for (int i = 0; i < voices.Count; i++)
             {
-                string desc = voice.Item(i).GetDescription(0);
-                l.Add(new VoiceCS(ENGINE.SAPI5, desc, desc, voice.Item(i).GetAttribute("language")));
+                string desc = voices.Item(i).GetDescription(0);
+                l.Add(new VoiceCS(ENGINE.SAPI5, desc, desc, voices.Item(i).GetAttribute("language")));
             }
             return l.ToArray();
         }
@@ -189,13 +187,13 @@ namespace SpVoiceDemo
         public bool setVoice(string voiceName)
         {
             bool result = false;
-            ISpeechObjectTokens voice = this.voice.GetVoices("language=804", "");
-            for (int i = 0; i < voice.Count; i++)
+            ISpeechObjectTokens voices = this.voice.GetVoices("language=804", "");
+            for (int i = 0; i < voices.Count; i++)
             {
-                string description = voice.Item(i).GetDescription(0);
+                string description = voices.Item(i).GetDescription(0);
                 if (description.Equals(voiceName))
                 {
-                    this.voice.Voice = voice.Item(i);
+                    this.voice.Voice = voices.Item(i);
                     result = true;
                 }
             }
@@ -291,13 +289,13 @@ namespace SpVoiceDemo
         {
             // Speech is sent to the file stream instead of the device. After the stream is closed
             // the output goes back to the stored device, so later speech is heard again.
-            SpeechStreamFileMode SpStream = SpeechStreamFileMode.SSFMCreateForWrite;
+            SpeechStreamFileMode SpFileMode = SpeechStreamFileMode.SSFMCreateForWrite;
             SpFileStream fileStream = new SpFileStreamClass();
             SpeechVoiceSpeakFlags SpFlags = SpeechVoiceSpeakFlags.SVSFlagsAsync;
             SpAudioFormat audioFormat = new SpAudioFormatClass();
             audioFormat.Type = SpAudioType;
             fileStream.Format = audioFormat;
-            fileStream.Open(path, SpStream, false);
+            fileStream.Open(path, SpFileMode, false);
             voice.AudioOutputStream = fileStream;
             voice.Speak(str, SpFlags);
             //等待所有声音播放完
