@@ -265,7 +265,7 @@ namespace Aisound5
             string style = Ini.Read(iniFilePath, "config", "style", "");
             if (style == "")
             {
-                style = "1";
+                style = STYLE_COMMON;
             }
 
             string volume = Ini.Read(iniFilePath, "config", "volume", "");

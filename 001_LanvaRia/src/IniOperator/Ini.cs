@@ -93,7 +93,7 @@ internal class Ini
                 return ret;
             }
 
-            string temp = Marshal.PtrToStringAnsi(buffer, length).ToString();
+            string temp = Marshal.PtrToStringAnsi(buffer, length);
             Marshal.FreeCoTaskMem(buffer);
 
             // The section names arrive as one buffer with a null after each name. The trailing
