@@ -1,15 +1,4 @@
 using Newtonsoft.Json;
-using Pellerio;
-using IWshRuntimeLibrary;
-using LanvaRia;
-using System.Runtime.InteropServices.ComTypes;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
-using System.Security.Policy;
-using System.Web;
-using System.Windows.Forms;
-using System.Windows.Forms.VisualStyles;
 
 public class Pager
 {

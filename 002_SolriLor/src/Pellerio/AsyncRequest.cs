@@ -1,7 +1,6 @@
 using SufeiUtil;
 using System;
 using System.Collections.Generic;
-using System.Timers;
 using System.Media;
 using System.Windows.Forms;
 using System.Net;

@@ -1,5 +1,4 @@
 using IWshRuntimeLibrary;
-using Pellerio;
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -7,9 +6,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.IO;
-using System.IO.IsolatedStorage;
-using Microsoft.Win32;
-using System.Security.Policy;
 using System.Linq;
 using System.ComponentModel;
 

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Pellerio;
 using static Pellerio.AsyncRequest;
 using System;
 using System.Collections.Generic;

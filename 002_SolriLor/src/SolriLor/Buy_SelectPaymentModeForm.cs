@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using static SolriLor.ClassData;
 using Newtonsoft.Json;
-using Ns = Newtonsoft.Json;
 using Pellerio;
 
 namespace SolriLor

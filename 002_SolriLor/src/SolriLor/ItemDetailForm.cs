@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
-using static SolriLor.ClassData;
 using static SolriLor.ClassMembers;
 using Pellerio;
 namespace SolriLor

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Pellerio;
-using LanvaRia;
 using System.Collections.Generic;
 
 namespace SolriLor

@@ -3,16 +3,8 @@ using Pellerio;
 using System.Windows.Forms;
 using static SolriLor.ClassMembers;
 using System.Threading;
-using System.Diagnostics;
 using System;
-using Newtonsoft.Json;
 using System.Linq;
-using System.Drawing.Drawing2D;
-using SuperSocket.ClientEngine;
-using static Pellerio.AsyncRequest;
-using LanvaRia;
-using System.Web;
-using Microsoft.Web.WebView2.WinForms;
 
 namespace SolriLor
 {

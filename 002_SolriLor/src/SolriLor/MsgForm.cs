@@ -1,16 +1,13 @@
 using Newtonsoft.Json;
 using Pellerio;
-using LanvaRia;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using static SolriLor.MainForm;
 
 
-using static Pellerio.AsyncRequest;
 
 namespace SolriLor
 {

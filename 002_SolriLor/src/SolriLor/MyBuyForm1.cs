@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Pellerio;
-using LanvaRia;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Pellerio;
 using System;
 using System.Windows.Forms;
 

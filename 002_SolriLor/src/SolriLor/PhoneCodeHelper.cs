@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using static Pellerio.AsyncRequest;
 using Newtonsoft.Json;
-using System.Timers;
 
 namespace SolriLor
 {

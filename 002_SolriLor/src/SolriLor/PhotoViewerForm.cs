@@ -1,4 +1,3 @@
-using Pellerio;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,10 +1,6 @@
-using static SolriLor.ClassMembers;
-using static SolriLor.ClassData;
 using Pellerio;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using System.Web;
 
 namespace SolriLor
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using Pellerio;
 
 namespace SolriLor
 {

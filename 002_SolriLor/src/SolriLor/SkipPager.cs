@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Web;
-using static SolriLor.ClassData;
 
 namespace SolriLor
 {

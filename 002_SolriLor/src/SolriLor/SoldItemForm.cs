@@ -5,12 +5,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Pellerio;
-using LanvaRia;
-using System.Security.Authentication;
 using static SolriLor.ClassMembers;
 using static SolriLor.Shop;
-using Microsoft.Web.WebView2.WinForms;
-using System.Web;
 using static SolriLor.ShipConfirmForm;
 
 namespace SolriLor
