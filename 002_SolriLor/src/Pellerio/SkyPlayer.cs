@@ -767,10 +767,10 @@ namespace Pellerio
             }
             // Remembers whether the deleted current media was playing, so the next item continues
             // only in that case.
-            bool killStatus = false;
+            bool wasPlaying = false;
             if (info.Equals(nowMedia))
             {
-                killStatus = isPlaying;
+                wasPlaying = isPlaying;
                 stop();
             }
             mediaList.RemoveAt(i);
@@ -786,7 +786,7 @@ namespace Pellerio
                 if (mediaList.Count > 0)
                 {
                     nowMedia = mediaList[i];
-                    if (killStatus)
+                    if (wasPlaying)
                     {
                         play(nowMedia);
                     }
@@ -1140,14 +1140,14 @@ namespace Pellerio
 
         public void toggleMute()
         {
-            bool tempSatus = isMute;
+            bool wasMuted = isMute;
             vlcMediaPlayer.Audio.ToggleMute();
-            if (tempSatus)
+            if (wasMuted)
             {
                 // Spins until the library reports the new mute state, so muteChanged fires only
                 // after isMute has flipped. This happens only when unmuting; when muting, the
                 // library's Muted event raises muteChanged instead.
-                while (tempSatus == isMute) { }
+                while (wasMuted == isMute) { }
                 muteChanged(this, EventArgs.Empty);
             }
         }
@@ -1160,21 +1160,21 @@ namespace Pellerio
         public static Dictionary<Keys, Action<SkyPlayer>> playShortKey { get; } = new Dictionary<Keys, Action<SkyPlayer>>()
         {
             { Keys.Space, skyPlayer => { skyPlayer.pause(); } },
-            { Keys.Control|Keys.Space|Keys.MButton, skyPlayer => { skyPlayer.pause(); } },
-            { Keys.Control|Keys.Space|Keys.LButton|Keys.RButton, skyPlayer => { skyPlayer.stop(); } },
+            { Keys.Control|Keys.Home, skyPlayer => { skyPlayer.pause(); } },
+            { Keys.Control|Keys.End, skyPlayer => { skyPlayer.stop(); } },
             { Keys.Control|Keys.K, skyPlayer => { skyPlayer.show(); } },
-            { Keys.Control|Keys.Shift|Keys.Space|Keys.MButton|Keys.LButton, skyPlayer => { skyPlayer.playPrevious(); } },
-            { Keys.Control|Keys.Shift|Keys.Space|Keys.MButton|Keys.LButton|Keys.RButton, skyPlayer => { skyPlayer.playNext(); } },
+            { Keys.Control|Keys.Shift|Keys.Left, skyPlayer => { skyPlayer.playPrevious(); } },
+            { Keys.Control|Keys.Shift|Keys.Right, skyPlayer => { skyPlayer.playNext(); } },
             { Keys.Up, skyPlayer => { skyPlayer.volume += 3; } },
-            { Keys.Control|Keys.Space|Keys.MButton|Keys.RButton, skyPlayer => { skyPlayer.volume += 3; } },
+            { Keys.Control|Keys.Up, skyPlayer => { skyPlayer.volume += 3; } },
             { Keys.Down, skyPlayer => { skyPlayer.volume -= 3; } },
-            { Keys.Control|Keys.Space|Keys.Back, skyPlayer => { skyPlayer.volume -= 3; } },
+            { Keys.Control|Keys.Down, skyPlayer => { skyPlayer.volume -= 3; } },
             { Keys.Left, skyPlayer => { skyPlayer.time -= 3; } },
-            { Keys.Control|Keys.Space|Keys.MButton|Keys.LButton, skyPlayer => { skyPlayer.time -= 3; } },
+            { Keys.Control|Keys.Left, skyPlayer => { skyPlayer.time -= 3; } },
             { Keys.Right, skyPlayer => { skyPlayer.time += 3; } },
-            { Keys.Control|Keys.Space|Keys.MButton|Keys.LButton|Keys.RButton, skyPlayer => { skyPlayer.time += 3; } },
-            { Keys.Control|Keys.Shift|Keys.Space|Keys.MButton|Keys.RButton, skyPlayer => { skyPlayer.rate += 0.1f; } },
-            { Keys.Control|Keys.Shift|Keys.Space|Keys.Back, skyPlayer => { skyPlayer.rate -= 0.1f; } },
+            { Keys.Control|Keys.Right, skyPlayer => { skyPlayer.time += 3; } },
+            { Keys.Control|Keys.Shift|Keys.Up, skyPlayer => { skyPlayer.rate += 0.1f; } },
+            { Keys.Control|Keys.Shift|Keys.Down, skyPlayer => { skyPlayer.rate -= 0.1f; } },
             { Keys.Control|Keys.Shift|Keys.Space, skyPlayer => { skyPlayer.rate = 1f; } },
             { Keys.Control|Keys.M, skyPlayer => { skyPlayer.toggleMute(); } },
         };
