@@ -72,21 +72,21 @@ namespace Pellerio
 
         public static string[] ReadNames(string path)
         {
-            string[] valueArrary = new string[0];
+            string[] sectionNames = new string[0];
             // The buffer holds names separated by nulls. Here "a\0b\0" gives 4, cutting the last
             // null leaves "a\0b", and the split yields {"a","b"}.
             int SectionNameBufferSize = 32767;
             System.IntPtr sectionNameBufferPointer = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(SectionNameBufferSize);//分配固定内存块
-            int resultBidesCount = GetPrivateProfileSectionNames(sectionNameBufferPointer, SectionNameBufferSize, path);
-            if (resultBidesCount == 0)
+            int charsReturned = GetPrivateProfileSectionNames(sectionNameBufferPointer, SectionNameBufferSize, path);
+            if (charsReturned == 0)
             {
                 System.Runtime.InteropServices.Marshal.FreeCoTaskMem(sectionNameBufferPointer);
-                return valueArrary;
+                return sectionNames;
             }
-            string allSectionNames = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(sectionNameBufferPointer, resultBidesCount).ToString();
+            string allSectionNames = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(sectionNameBufferPointer, charsReturned);
             System.Runtime.InteropServices.Marshal.FreeCoTaskMem(sectionNameBufferPointer);//释放内存块 
-            valueArrary = allSectionNames.Substring(0, allSectionNames.Length - 1).Split('\0');
-            return valueArrary;
+            sectionNames = allSectionNames.Substring(0, allSectionNames.Length - 1).Split('\0');
+            return sectionNames;
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace Pellerio
             // case yields no entries rather than partial ones.
             if (!(bytesReturned == MAX_BUFFER - 2) || (bytesReturned == 0))
             {
-                valueArray = System.Runtime.InteropServices.Marshal.PtrToStringAuto(pReturnedString, (int)bytesReturned).ToString().Split(new char[] { (char)0 }, System.StringSplitOptions.RemoveEmptyEntries);
+                valueArray = System.Runtime.InteropServices.Marshal.PtrToStringAuto(pReturnedString, (int)bytesReturned).Split(new char[] { (char)0 }, System.StringSplitOptions.RemoveEmptyEntries);
 
             }
 
