@@ -56,7 +56,7 @@ namespace Pellerio
             // Clears without caching, so the list being left is not pushed back onto the stack.
             historyEnter(false);
             historyCache cache = (historyCache)history.Pop();
-            Items.AddRange(cache.obj);
+            Items.AddRange(cache.items);
             // Puts back the saved selection; -1 restores no selection.
             SelectedIndex = cache.curIndex;
             return true;
@@ -79,11 +79,11 @@ namespace Pellerio
         public class historyCache
         {
             public int curIndex;
-            public object[] obj;
-            public historyCache(int curIndex, object[] obj)
+            public object[] items;
+            public historyCache(int curIndex, object[] items)
             {
                 this.curIndex = curIndex;
-                this.obj = obj;
+                this.items = items;
             }
         }
     }

@@ -87,12 +87,12 @@ namespace Pellerio
                 return false;
             }
 
-            HistoryCache HistoryCache = historyStack.Pop() as HistoryCache;
+            HistoryCache cache = historyStack.Pop() as HistoryCache;
             // history false keeps the restore itself from pushing a new entry. active false leaves
             // focus where it is.
-            setRange(HistoryCache.lvItems, HistoryCache.curIndex,
-                false, false, HistoryCache.lvColumns, HistoryCache.accessible,
-                true, HistoryCache.moreData);
+            setRange(cache.lvItems, cache.curIndex,
+                false, false, cache.lvColumns, cache.accessible,
+                true, cache.moreData);
             return true;
         }
 

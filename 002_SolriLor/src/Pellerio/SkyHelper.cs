@@ -247,24 +247,24 @@ namespace Pellerio
         /// <summary>
         /// 友好时间
         /// </summary>
-        /// <param name="timestamp"></param>
+        /// <param name="seconds"></param>
         /// <returns></returns>
-        public static string friendlyTime(int timestamp)
+        public static string friendlyTime(int seconds)
         {
             string timeString = "";
             // Under 60 shows whole seconds, and negative values land here too. 90 gives "1.5M" and
             // 5400 gives "1.5H". The decimal separator follows the current culture.
-            if (timestamp < 60)
+            if (seconds < 60)
             {
-                timeString = string.Format("{0}S", timestamp);
+                timeString = string.Format("{0}S", seconds);
             }
-            else if (timestamp >= 60 && timestamp < 3600)
+            else if (seconds >= 60 && seconds < 3600)
             {
-                timeString = string.Format("{0:F1}M", (timestamp / 60.0));
+                timeString = string.Format("{0:F1}M", (seconds / 60.0));
             }
-            else if (timestamp >= 3600)
+            else if (seconds >= 3600)
             {
-                timeString = string.Format("{0:F1}H", (timestamp / 3600.0));
+                timeString = string.Format("{0:F1}H", (seconds / 3600.0));
             }
             return timeString;
         }
@@ -398,17 +398,17 @@ namespace Pellerio
             /// <returns>加密后的字符</returns>
             public static string HashString(Encoding encode, string sourceString)
             {
-                byte[] source;
+                byte[] hash;
                 lock (md5)
                 {
-                    source = md5.ComputeHash(encode.GetBytes(sourceString));//生成MD5摘要
+                    hash = md5.ComputeHash(encode.GetBytes(sourceString));//生成MD5摘要
                 }
                 StringBuilder sBuilder = new StringBuilder();
-                for (int i = 0; i < source.Length; i++)
+                for (int i = 0; i < hash.Length; i++)
                 {
                     // "x2" gives two lowercase hex digits per byte, so the result is always 32
                     // characters.
-                    sBuilder.Append(source[i].ToString("x2"));
+                    sBuilder.Append(hash[i].ToString("x2"));
                 }
                 return sBuilder.ToString();
             }

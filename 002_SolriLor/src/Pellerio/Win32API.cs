@@ -27,7 +27,7 @@ namespace Pellerio
         public const int WM_COPYDATA = 0x4A;
         public const int WM_CLOSE = 0x0010;
         //SW_SHOWNORMAL 用最近的大小和位置显示，激活
-        public const int WS_SHOWNORMAL = 1;
+        public const int SW_SHOWNORMAL = 1;
         /// <summary>
         /// HWND_TOPMOST and HWND_NOTOPMOST are used as a pair in SetTopWindow to lift a window
         /// without leaving it always-on-top.
@@ -160,13 +160,13 @@ namespace Pellerio
         /// <param name="hwnd"></param>
         public static void SetTopWindow(IntPtr hwnd)
         {
-            IntPtr foretid = GetForegroundWindow();
+            IntPtr foregroundWindow = GetForegroundWindow();
             int mytid = GetCurrentThreadId();
-            int foreid;
+            int foregroundThreadId;
             //获取前置窗口线程ID
-            foreid = GetWindowThreadProcessId(foretid, out foreid);
+            foregroundThreadId = GetWindowThreadProcessId(foregroundWindow, out foregroundThreadId);
             //AttachThreadInput:窗口线程通过此方法提升自己到前置线程附属
-            AttachThreadInput(mytid, foreid, true);
+            AttachThreadInput(mytid, foregroundThreadId, true);
             if ((GetWindowLongW(hwnd, -16) & 0x10000000L) == 0)
             {
                 ShowWindow(hwnd, 5);
@@ -175,7 +175,7 @@ namespace Pellerio
             // otherwise it is shown with SW_SHOW (5).
             if ((GetWindowLongW(hwnd, -16) & 0x20000000L) != 0)
             {
-                ShowWindow(hwnd, WS_SHOWNORMAL);
+                ShowWindow(hwnd, SW_SHOWNORMAL);
             }
             else
             {
@@ -192,7 +192,7 @@ namespace Pellerio
             }
             SetForegroundWindow(hwnd);
             // Must always follow the attach; otherwise the two threads keep sharing input state.
-            AttachThreadInput(mytid, foreid, false);
+            AttachThreadInput(mytid, foregroundThreadId, false);
         }
 
 

@@ -92,7 +92,7 @@ namespace SolriLor
                         {
                             return true;
                         }
-                        Win32API.ShowWindowAsync(hWnd, Win32API.WS_SHOWNORMAL);
+                        Win32API.ShowWindowAsync(hWnd, Win32API.SW_SHOWNORMAL);
                         Win32API.SetForegroundWindow(hWnd);
                         Win32API.SetTopWindow(hWnd);
                         hasFindWindow = true;
@@ -102,7 +102,7 @@ namespace SolriLor
                 }, 0);
                 if (!hasFindWindow)
                 {
-                    Win32API.ShowWindowAsync(MainHandle, Win32API.WS_SHOWNORMAL);
+                    Win32API.ShowWindowAsync(MainHandle, Win32API.SW_SHOWNORMAL);
                     Win32API.SetForegroundWindow(MainHandle);
                     Win32API.SetTopWindow(MainHandle);
                 }
