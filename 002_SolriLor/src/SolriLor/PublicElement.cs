@@ -189,24 +189,23 @@ namespace SolriLor
 
         public static bool isIdcard(string idCardNumber)
         {
-            string str = idCardNumber;
             var allow = true;
             try
             {
-                if (str.Length != 18)
+                if (idCardNumber.Length != 18)
                 {
                     return false;
                 }
                 long n = 0;
-                if (long.TryParse(str.Remove(17), out n) == false || n < Math.Pow(10, 16) || long.TryParse(str.Replace('x', '0').Replace('X', '0'), out n) == false)
+                if (long.TryParse(idCardNumber.Remove(17), out n) == false || n < Math.Pow(10, 16) || long.TryParse(idCardNumber.Replace('x', '0').Replace('X', '0'), out n) == false)
                 {
                     return false;//数字验证
                 }
-                if ("11x22x35x44x53x12x23x36x45x54x13x31x37x46x61x14x32x41x50x62x15x33x42x51x63x21x34x43x52x64x65x71x81x82x91".IndexOf(str.Remove(2)) == -1)
+                if ("11x22x35x44x53x12x23x36x45x54x13x31x37x46x61x14x32x41x50x62x15x33x42x51x63x21x34x43x52x64x65x71x81x82x91".IndexOf(idCardNumber.Remove(2)) == -1)
                 {
                     return false;//省份验证
                 }
-                string birth = str.Substring(6, 8).Insert(6, "-").Insert(4, "-");
+                string birth = idCardNumber.Substring(6, 8).Insert(6, "-").Insert(4, "-");
                 DateTime time = new DateTime();
                 if (DateTime.TryParse(birth, out time) == false)
                 {
@@ -214,7 +213,7 @@ namespace SolriLor
                 }
                 string[] arrVarifyCode = ("1,0,x,9,8,7,6,5,4,3,2").Split(',');
                 string[] Wi = ("7,9,10,5,8,4,2,1,6,3,7,9,10,5,8,4,2").Split(',');
-                char[] Ai = str.Remove(17).ToCharArray();
+                char[] Ai = idCardNumber.Remove(17).ToCharArray();
                 int sum = 0;
                 for (int i = 0; i < 17; i++)
                 {
@@ -222,7 +221,7 @@ namespace SolriLor
                 }
                 int y = -1;
                 Math.DivRem(sum, 11, out y);
-                if (arrVarifyCode[y] != str.Substring(17, 1).ToLower())
+                if (arrVarifyCode[y] != idCardNumber.Substring(17, 1).ToLower())
                 {
                     return false;//校验码验证
                 }
@@ -351,7 +350,7 @@ namespace SolriLor
         {
             try
             {
-                return (double)(buyNum * price);
+                return buyNum * price;
             }
             catch
             {
@@ -493,7 +492,7 @@ namespace SolriLor
         /// </summary>
         /// <param name="uri"></param>
         /// <returns></returns>
-        public static string submit(string uri, Dictionary<string, string> param = null, bool post = true, Action<AsyncRequest.CallBackData> dm = null, bool isAsync = true, object moreData = null, AsyncRequest newThread = null, bool EmptyResultIsCallback = false, bool isConnectErrSound = true, bool isHandleTokenErr = true, string charset = "utf-8", Dictionary<string, string> headers = null, string jsonData = "")
+        public static string submit(string uri, Dictionary<string, string> param = null, bool post = true, Action<AsyncRequest.CallBackData> cbMethod = null, bool isAsync = true, object moreData = null, AsyncRequest newThread = null, bool EmptyResultIsCallback = false, bool isConnectErrSound = true, bool isHandleTokenErr = true, string charset = "utf-8", Dictionary<string, string> headers = null, string jsonData = "")
         {
             AsyncRequest asynObj = PublicElement.asyncRequest;
             if (newThread != null)
@@ -532,7 +531,7 @@ namespace SolriLor
 
             Action<AsyncRequest.CallBackData> cb = new Action<AsyncRequest.CallBackData>((cbData) =>
             {
-                if (dm == null)
+                if (cbMethod == null)
                     return;//如果没有回调函数，就退出
                 if(String.IsNullOrEmpty(cbData.content))
                 {
@@ -542,7 +541,7 @@ namespace SolriLor
                     {
                         try
                         {
-                            dm.Invoke(cbData);
+                            cbMethod.Invoke(cbData);
                         }
                         catch
                         {
@@ -553,7 +552,7 @@ namespace SolriLor
                 }
                 try
                 {
-                    dm.Invoke(cbData);
+                    cbMethod.Invoke(cbData);
                 }
                 catch
                 {
@@ -601,7 +600,7 @@ namespace SolriLor
             TextBox tb = sender as TextBox;
             char[] arrStr = tb.Text.ToCharArray();
             string str = "";
-            bool boo = false;
+            bool hasInvalidChar = false;
             for (int i = 0; i < arrStr.Length; i++)
             {
                 int arrInt = arrStr[i];
@@ -611,13 +610,13 @@ namespace SolriLor
                 }
                 else
                 {
-                    boo = true;//有非法字符串
+                    hasInvalidChar = true;//有非法字符串
                 }
             }
             if (str.Length > tb.MaxLength)
                 str = str.Substring(0, tb.MaxLength);
             tb.Text = str;
-            if (boo)
+            if (hasInvalidChar)
                 tb.SelectionStart = str.Length;
         }
         /// <summary>
@@ -632,7 +631,7 @@ namespace SolriLor
             TextBox tb = sender as TextBox;
             char[] arrStr = tb.Text.ToCharArray();
             string str = "";
-            bool boo = false;
+            bool hasInvalidChar = false;
             for (int i = 0; i < arrStr.Length; i++)
             {
                 int arrInt = arrStr[i];
@@ -642,13 +641,13 @@ namespace SolriLor
                 }
                 else
                 {
-                    boo = true;//有非法字符串
+                    hasInvalidChar = true;//有非法字符串
                 }
             }
             if (str.Length > tb.MaxLength)
                 str = str.Substring(0, tb.MaxLength);
             tb.Text = str;
-            if (boo)
+            if (hasInvalidChar)
                 tb.SelectionStart = str.Length;
         }
 
@@ -664,7 +663,7 @@ namespace SolriLor
             TextBox tb = sender as TextBox;
             char[] arrStr = tb.Text.ToCharArray();
             string str = "";
-            bool boo = false;
+            bool hasInvalidChar = false;
             for (int i = 0; i < arrStr.Length; i++)
             {
                 if (arrStr[i] <= '\u007f')
@@ -673,13 +672,13 @@ namespace SolriLor
                 }
                 else
                 {
-                    boo = true;//有非法字符串
+                    hasInvalidChar = true;//有非法字符串
                 }
             }
             if (str.Length > tb.MaxLength)
                 str = str.Substring(0, tb.MaxLength);
             tb.Text = str;
-            if (boo)
+            if (hasInvalidChar)
                 tb.SelectionStart = str.Length;
         }
         #endregion
@@ -777,10 +776,9 @@ namespace SolriLor
                 }
                 set
                 {
-                    ReminderMode reMode = value;
                     try
                     {
-                        regedit.WriteRegeditKey("MSGReminderMode", (int)reMode, Pellerio.Register.RegValueKind.DWord);
+                        regedit.WriteRegeditKey("MSGReminderMode", (int)value, Pellerio.Register.RegValueKind.DWord);
                     }
                     catch
                     {
