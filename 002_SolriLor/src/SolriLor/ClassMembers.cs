@@ -91,28 +91,28 @@ namespace SolriLor
             }
             // Only non-empty filters are sent, and a null or empty argument leaves its key out.
             // Called with no arguments, the request carries an empty set.
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
+            Dictionary<string, string> parameter = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(cateId))
             {
-                dictionary.Add("cateid", cateId);
+                parameter.Add("cateid", cateId);
             }
             if (!string.IsNullOrEmpty(searchKey))
             {
-                dictionary.Add("searchkey", searchKey);
+                parameter.Add("searchkey", searchKey);
             }
             if (!string.IsNullOrEmpty(shopid))
             {
-                dictionary.Add("shopid", shopid);
+                parameter.Add("shopid", shopid);
             }
             if (!string.IsNullOrEmpty(sort))
             {
-                dictionary.Add("sort", sort);
+                parameter.Add("sort", sort);
             }
             if (!string.IsNullOrEmpty(searchType))
             {
-                dictionary.Add("searchtype", searchType);
+                parameter.Add("searchtype", searchType);
             }
-            PublicElement.submit("index/itemlist", dictionary, post: true, cbMethod, isAsync: true, null, newThread);
+            PublicElement.submit("index/itemlist", parameter, post: true, cbMethod, isAsync: true, null, newThread);
         }
         /// <summary>
         /// 获取商品列表
@@ -234,17 +234,17 @@ namespace SolriLor
         /// <param name="moreData"></param>
         public static void getShopList(string searchkey = "", string page = "", AsyncRequest newThread = null, Action<AsyncRequest.CallBackData> cbMethod = null, object moreData = null)
         {
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
+            Dictionary<string, string> parameter = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(searchkey))
             {
-                dictionary.Add("searchkey", searchkey);
+                parameter.Add("searchkey", searchkey);
             }
             // page is sent as a string. An empty value omits it, the same as searchkey.
             if (!string.IsNullOrEmpty(page))
             {
-                dictionary.Add("page", page);
+                parameter.Add("page", page);
             }
-            PublicElement.submit("index/shoplist", dictionary, post: true, cbMethod, isAsync: true, moreData, newThread);
+            PublicElement.submit("index/shoplist", parameter, post: true, cbMethod, isAsync: true, moreData, newThread);
         }
         /// <summary>
         /// 获取店铺列表
@@ -330,14 +330,14 @@ namespace SolriLor
         public static void phoneVerification(string mobile, string type, string uID = "", string shopID = "", Action<AsyncRequest.CallBackData> cbMethod = null, AsyncRequest newThread = null, object moreData = null)
         {
             // All four keys are always sent, with empty strings when uID or shopID are not given.
-            Dictionary<string, string> dictionary = new Dictionary<string, string>
+            Dictionary<string, string> parameter = new Dictionary<string, string>
             {
                 { "mobile", mobile },
                 { "type", type },
                 { "uid", uID },
                 { "shopid", shopID }
             };
-            PublicElement.submit("index/phone", dictionary, post: true, cbMethod, isAsync: true, moreData, newThread);
+            PublicElement.submit("index/phone", parameter, post: true, cbMethod, isAsync: true, moreData, newThread);
         }
         /// <summary>
         /// 获取快递队列表
@@ -349,8 +349,8 @@ namespace SolriLor
         {
             // Sends an empty dictionary rather than null, unlike the other calls without
             // parameters.
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            PublicElement.submit("index/expresslist", dictionary, post: true, cbMethod, isAsync: true, moreData, newThread);
+            Dictionary<string, string> parameter = new Dictionary<string, string>();
+            PublicElement.submit("index/expresslist", parameter, post: true, cbMethod, isAsync: true, moreData, newThread);
         }
         /// <summary>
         /// 获取快递队列表

@@ -157,21 +157,21 @@ namespace SolriLor
             {
                 return;
             }
-            string mess = msg.Substring(0, indexTag);
+            string toUid = msg.Substring(0, indexTag);
             string username = msg.Substring(indexTag + 1);
-            indexTag = mess.IndexOf("touid=");
+            indexTag = toUid.IndexOf("touid=");
             if (indexTag < 0)
             {
                 return;
             }
-            mess = mess.Replace("touid=", "");
+            toUid = toUid.Replace("touid=", "");
             indexTag = username.IndexOf("tousername=");
             if (indexTag < 0)
             {
                 return;
             }
             username = username.Replace("tousername=", "");
-            PublicElement.writeWebMSGInfo(mess, username);
+            PublicElement.writeWebMSGInfo(toUid, username);
         }
 
         /// <summary>

@@ -141,19 +141,19 @@ namespace SolriLor
             }
             SkipPager skipPager = null;
             //在第三个位置的是跳转页码的区域
-            ListViewItem listViewItem3 = new ListViewItem();
+            ListViewItem jumpItem = new ListViewItem();
             // This changes the shared postDatas after the copies were taken, so only the jump
             // entry sees the current page.
             postDatas["page"] = currentPage.ToString();//当前第几页
-            string nn = string.Format("页码跳转({0}/{1})", currentPage, pageNumber);
-            skipPager = new SkipPager(nn, callBackData,postDatas,type, currentPage, pageNumber);
-            listViewItem3.Text = skipPager.name;
-            listViewItem3.Tag = skipPager;
+            string jumpName = string.Format("页码跳转({0}/{1})", currentPage, pageNumber);
+            skipPager = new SkipPager(jumpName, callBackData,postDatas,type, currentPage, pageNumber);
+            jumpItem.Text = skipPager.name;
+            jumpItem.Tag = skipPager;
             // With a single page there are no previous or next entries, so the jump entry is not
             // shown. It is still returned.
             if (fyPagers.Count > 0)
             {
-                listItem.Add(listViewItem3);
+                listItem.Add(jumpItem);
             }
             return skipPager;
         }
@@ -204,7 +204,7 @@ namespace SolriLor
                 return false;//返回
             }
             string tempnow = this.now.ToString();//先把当前的
-            int y = 0;//要跳转的页数
+            int targetPage = 0;//要跳转的页数
             while (true)
             {
                 InputBox inputBox = new InputBox("页码跳转", string.Format("请输入跳转的页码，当前第{0}页，共{1}页", this.now, this.total), -1, -1, tempnow);
@@ -222,11 +222,11 @@ namespace SolriLor
                     {
                         throw new Exception("页码不能为空！");
                     }
-                    if (int.TryParse(tempnow, out y) == false)
+                    if (int.TryParse(tempnow, out targetPage) == false)
                     {
                         throw new Exception("输入的页码不正确！");
                     }
-                    if ((y < 1) || (y > this.total))
+                    if ((targetPage < 1) || (targetPage > this.total))
                     {
                         throw new Exception("输入的页码不正确！");
                     }
@@ -244,7 +244,7 @@ namespace SolriLor
             {
                 return false;
             }
-            this.pm["page"] = y.ToString();//把当前发过去的数据改变了，要跳转的页码
+            this.pm["page"] = targetPage.ToString();//把当前发过去的数据改变了，要跳转的页码
             return true;//全部执行了
         }
 	}

@@ -12,7 +12,6 @@ namespace SolriLor {
 	  public string code { get; set; }
 	  public string name { get; set; }
 	  public override string ToString() {
-	    base.ToString();
 	  	return this.name;
 	  }
   }
