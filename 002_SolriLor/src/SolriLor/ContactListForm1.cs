@@ -105,16 +105,15 @@ namespace SolriLor
                         return;
                     }
                     List<ListViewItem> list = new List<ListViewItem>();
-                    ClassMembers.Contact.List[] list2 = contact.list;
-                    foreach (ClassMembers.Contact.List obj in list2)
+                    foreach (ClassMembers.Contact.List entry in contact.list)
                     {
                         ListViewItem item = new ListViewItem
                         {
-                            Text = string.Format("客服 {0}", obj.username)
+                            Text = string.Format("客服 {0}", entry.username)
                         };
-                        item.SubItems.Add(obj.qqnum);
+                        item.SubItems.Add(entry.qqnum);
                         // Tag keeps the whole contact record with its row.
-                        item.Tag = obj;
+                        item.Tag = entry;
                         list.Add(item);
                     }
                     if (list.Count > 0)
@@ -133,9 +132,9 @@ namespace SolriLor
                         }));
                     }
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    MessageBox.Show("获取商城客服列表失败！\r\n" + ex2.Message);
+                    MessageBox.Show("获取商城客服列表失败！\r\n" + ex.Message);
                 }
             });
         }

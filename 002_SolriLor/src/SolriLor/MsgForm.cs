@@ -191,11 +191,11 @@ namespace SolriLor
                             index = itemList.Count() - 1;
                         }
 
-                        ColumnHeader[] oSubItems = listView1.arrayToColumns
+                        ColumnHeader[] oColumns = listView1.arrayToColumns
                           (
                           new string[,] { { "会话", "150" }, { "未读", "80" },{ "最后说", "500" }, { "更新时间", "100" } }
                           );
-                        listView1.setRange(itemList.ToArray(), index, false, true, oSubItems);
+                        listView1.setRange(itemList.ToArray(), index, false, true, oColumns);
                     }
                 }
                 catch (Exception err)

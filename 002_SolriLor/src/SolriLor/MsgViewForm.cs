@@ -272,13 +272,13 @@ namespace SolriLor
 
                         //刷新当前消息对话列表
                    
-                        Action moreData = new Action(() =>
+                        Action focusInput = new Action(() =>
                         {
                             textBox.Focus();
                         });
                         // Reloads the first page after a successful send so the new message shows
                         // as the last row.
-                        getMsgViewList(toUserId, "", moreData);
+                        getMsgViewList(toUserId, "", focusInput);
                     }
                     catch (Exception e)
                     {

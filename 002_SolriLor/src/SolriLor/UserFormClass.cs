@@ -225,7 +225,7 @@ namespace SolriLor
         public User_LoginForm(string userName = "", string password = "")
         {
             InitializeComponent();
-            this.Text = "一同购物-用户登录";
+            this.Text = PublicElement.LOGINTITLE;
             userNameTextBox.Text = userName;
             userPwdTextBox.Text = password;
         }
@@ -356,7 +356,7 @@ namespace SolriLor
                     var selectForm = new SelectCreateAccountForm();
                     selectForm.ShowDialog();
 
-                    if ((int)selectForm.regType == 0)
+                    if (selectForm.regType == SelectCreateAccountForm.REGEDITTYPE.CREATE)
                     {
                         User_RegisterForm registerForm = new User_RegisterForm(isBindQQ: true, qqUserInfo: qqUserResult.qqUserInfo);
                         registerForm.ShowDialog();
