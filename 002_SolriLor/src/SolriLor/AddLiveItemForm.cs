@@ -111,10 +111,10 @@ namespace SolriLor
         /// </summary>
         private void msListView1_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            int checkedItems = msListView1.CheckedItems.Count;
-            if (checkedItems > 0)
+            int checkedCount = msListView1.CheckedItems.Count;
+            if (checkedCount > 0)
             {
-                confirmButton.Text = string.Format("已选{0}项 {1}", checkedItems, confirmButtonTitle);
+                confirmButton.Text = string.Format("已选{0}项 {1}", checkedCount, confirmButtonTitle);
             }
             else
             {

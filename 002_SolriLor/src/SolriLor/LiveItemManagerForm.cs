@@ -154,11 +154,11 @@ namespace SolriLor
                         }
 
                         //获取当前焦点的项目
-                        string focusIItemId = (this.msListView1.FocusedItem != null && this.msListView1.FocusedItem.Tag is ClassData.Item) ?
+                        string focusItemId = (this.msListView1.FocusedItem != null && this.msListView1.FocusedItem.Tag is ClassData.Item) ?
                             (this.msListView1.FocusedItem.Tag as ClassData.Item).id : "";
                         // The old row index is a fallback. It is used only if the focused product
                         // is missing from the fresh list, and is then clamped into range below.
-                        int selectIndex = string.IsNullOrEmpty(focusIItemId) ? 0 : this.msListView1.FocusedItem.Index;
+                        int selectIndex = string.IsNullOrEmpty(focusItemId) ? 0 : this.msListView1.FocusedItem.Index;
 
                         // The list is cleared before the empty check, so an empty server result
                         // leaves an empty view instead of stale rows.
@@ -181,7 +181,7 @@ namespace SolriLor
 
                             // Focus is restored by product id, not by row, so it follows the
                             // product when the server has reordered the list.
-                            if (!string.IsNullOrEmpty(focusIItemId) && focusIItemId == rItemLive.list[i].id)
+                            if (!string.IsNullOrEmpty(focusItemId) && focusItemId == rItemLive.list[i].id)
                             {//选中位置
                                 selectIndex = i;
                             }
@@ -223,10 +223,10 @@ namespace SolriLor
             {
                 try
                 {
-                    Json_Errmsg rModel_ItemDetail = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
-                    if (rModel_ItemDetail.errno != 0)
+                    Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
+                    if (json.errno != 0)
                     {
-                        MessageBox.Show(rModel_ItemDetail.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(json.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                         if (cb != null)
                         { cb(false); }
@@ -253,10 +253,10 @@ namespace SolriLor
             {
                 try
                 {
-                    Json_Errmsg rModel_ItemDetail = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
-                    if (rModel_ItemDetail.errno != 0)
+                    Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
+                    if (json.errno != 0)
                     {
-                        MessageBox.Show(rModel_ItemDetail.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(json.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                         if (cb != null)
                         { cb(false); }
@@ -311,21 +311,21 @@ namespace SolriLor
                 if (selectMode == 2 && this.msListView1.Items[i].Selected)
                 { continue; }//排除选中的项
 
-                Shop.TopsChild_json obj = new Shop.TopsChild_json();
+                Shop.TopsChild_json topItem = new Shop.TopsChild_json();
                 {//必填
                     // The id must parse as an int, or this throws out of the method. Callers do
                     // not catch it.
-                    obj.itemid = int.Parse(item.id);
-                    obj.is_view = pm.is_view == null ? item.is_view : pm.is_view;
-                    obj.live_num = pm.live_num == null ? item.live_num : pm.live_num;
-                    obj.live_status = pm.live_status == null ? item.live_status : pm.live_status;
+                    topItem.itemid = int.Parse(item.id);
+                    topItem.is_view = pm.is_view == null ? item.is_view : pm.is_view;
+                    topItem.live_num = pm.live_num == null ? item.live_num : pm.live_num;
+                    topItem.live_status = pm.live_status == null ? item.live_status : pm.live_status;
                     // When no sort value is given, items are numbered 1, 2, 3… in list order. Rows
                     // skipped by selectMode or by a missing tag take no number, so the sequence
                     // stays gapless.
-                    obj.sort_live = pm.sort_live == null ? (resultList.Count + 1) : pm.sort_live;
+                    topItem.sort_live = pm.sort_live == null ? (resultList.Count + 1) : pm.sort_live;
                 }
 
-                resultList.Add(obj);
+                resultList.Add(topItem);
             }
 
             string data = "";
@@ -351,10 +351,10 @@ namespace SolriLor
 
             Shop.tops(getTopSJsonData(), (CallBackData cbData) =>
             {
-                Json_Errmsg rModel_ItemDetail = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
-                if (rModel_ItemDetail.errno != 0)
+                Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
+                if (json.errno != 0)
                 {
-                    MessageBox.Show(rModel_ItemDetail.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(json.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
 
@@ -419,11 +419,11 @@ namespace SolriLor
                 if (!(this.msListView1.Items[i]?.Tag is ClassData.Item item))
                 { continue; }
 
-                int exitState = this.compareItem(item, list);
-                if (exitState > -1)
+                int existIndex = this.compareItem(item, list);
+                if (existIndex > -1)
                 {
                     //删除已存商品
-                    list.RemoveAt(exitState);
+                    list.RemoveAt(existIndex);
                 }
             }
 
@@ -466,16 +466,16 @@ namespace SolriLor
         private int compareItem(ClassData.Item item, List<ClassData.Item> itemList)
         {
             // Returns the index of the first item with the same id, or -1 if none matches.
-            int findExit = -1;
+            int foundIndex = -1;
             for (int i = 0; i < itemList.Count; i++)
             {
                 if (item.id == itemList[i].id)
                 {
-                    findExit = i;
+                    foundIndex = i;
                     break;
                 }
             }
-            return findExit;
+            return foundIndex;
         }
 
         private void 排序ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -578,7 +578,7 @@ namespace SolriLor
             { return; }
 
             //置顶商品
-            Action<bool> delay = new Action<bool>((bool b) =>
+            Action<bool> cb = new Action<bool>((bool b) =>
             {
                 if (b)
                 {
@@ -589,7 +589,7 @@ namespace SolriLor
 
             // The current status, number and visibility are sent back unchanged so that only the
             // order moves.
-            this.top(item.id, item.live_status.ToString(), item.live_num.ToString(), newIndex.ToString(), "", item.is_view.ToString(), delay);
+            this.top(item.id, item.live_status.ToString(), item.live_num.ToString(), newIndex.ToString(), "", item.is_view.ToString(), cb);
         }
         private void 删除ToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -776,10 +776,10 @@ namespace SolriLor
             Shop.TopsChild_json pm = new Shop.TopsChild_json() { is_view = isView ? 1 : 0 };
             Shop.tops(this.getTopSJsonData(pm), (CallBackData cbData) =>
               {
-                  Json_Errmsg rModel_ItemDetail = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
-                  if (rModel_ItemDetail.errno != 0)
+                  Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
+                  if (json.errno != 0)
                   {
-                      MessageBox.Show(rModel_ItemDetail.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                      MessageBox.Show(json.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                       return;
                   }
                   this.getItemLive();//刷新列表
@@ -863,10 +863,10 @@ namespace SolriLor
             {
                 try
                 {
-                    Json_Errmsg rModel_ItemDetail = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
-                    if (rModel_ItemDetail.errno != 0)
+                    Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
+                    if (json.errno != 0)
                     {
-                        MessageBox.Show(rModel_ItemDetail.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(json.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         if (cb != null)
                         { cb(false); }
                         return;

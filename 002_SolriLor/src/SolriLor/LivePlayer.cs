@@ -129,13 +129,13 @@ namespace SolriLor
             if (p.nowMedia == null) return;
             // Volume moves in steps of 20 within 0 to 200; hitting either end clamps the value and
             // plays a ding, e.g. 190 + 20 gives 200 plus a ding.
-            var i = p.volume + 20;
-            if (i >= 200)
+            var volume = p.volume + 20;
+            if (volume >= 200)
             {
-                i = 200;
+                volume = 200;
                 MSSound.ding();
             }
-            p.volume = i;
+            p.volume = volume;
         }
         /// <summary>
         /// 扬声器音量降低
@@ -143,13 +143,13 @@ namespace SolriLor
         public static void downVolume()
         {
             if (p.nowMedia == null) return;
-            var i = p.volume - 20;
-            if (i <= 0)
+            var volume = p.volume - 20;
+            if (volume <= 0)
             {
-                i = 0;
+                volume = 0;
                 MSSound.ding();
             }
-            p.volume = i;
+            p.volume = volume;
         }
         /// <summary>
         /// 获取静音状态
@@ -208,9 +208,9 @@ namespace SolriLor
             // without it the user is warned, the installer download is opened, and no form is
             // shown.
             var reg = new Register(@"SOFTWARE\WOW6432Node\Microsoft\EdgeUpdate\Clients\{F3017226-FE2A-4295-8BDF-00C3A9A7E4C5}", Register.RegDomain.LocalMachine);
-            object key1 = reg.ReadRegeditKey("name");
-            object key2 = reg.ReadRegeditKey("pv");
-            if (key1 == null || key1.ToString().IndexOf("Microsoft Edge WebView2 Runtime") == -1)
+            object runtimeName = reg.ReadRegeditKey("name");
+            object runtimeVersion = reg.ReadRegeditKey("pv");
+            if (runtimeName == null || runtimeName.ToString().IndexOf("Microsoft Edge WebView2 Runtime") == -1)
             {
                 System.Windows.Forms.MessageBox.Show("您还未安装 microsoft edge webview2 runtime 系统组件，请下载并安装再试！", "提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 CommonFunctions.openBrowser("http://dl.vendor.example/base/MicrosoftEdgeWebview2Setup.exe");

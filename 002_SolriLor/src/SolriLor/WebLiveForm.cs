@@ -36,14 +36,14 @@ namespace SolriLor
         {
             // This runs on every navigation, so removing before adding keeps exactly one handler
             // attached.
-            webView2.CoreWebView2.DocumentTitleChanged -= new EventHandler<object>(webView2DockChanged);
-            webView2.CoreWebView2.DocumentTitleChanged += new EventHandler<object>(webView2DockChanged);
+            webView2.CoreWebView2.DocumentTitleChanged -= new EventHandler<object>(webView2TitleChanged);
+            webView2.CoreWebView2.DocumentTitleChanged += new EventHandler<object>(webView2TitleChanged);
         }
 
        
 
         // 窗口标题被改变
-        private void webView2DockChanged(object sender, object e)
+        private void webView2TitleChanged(object sender, object e)
         {
             this.Text = webView2.CoreWebView2.DocumentTitle;
         }
