@@ -49,7 +49,7 @@ namespace SolriLor
 
             comboBox1.Items.Clear();
             // Years run from 2020 up to the current year inclusive.
-            for (int i = 2020; i <= Convert.ToInt32(DateTime.Now.Date.Year.ToString()); i++)
+            for (int i = 2020; i <= DateTime.Now.Year; i++)
                 comboBox1.Items.Add(new YearClass(i));
 
             //自定义选择日期时间段
@@ -282,8 +282,8 @@ namespace SolriLor
                 // year) is selected.
                 int toMonth = 12;
                 int lastMonth = 0;
-                var timestamp = this.comboBox1.SelectedItem as YearClass;
-                if (timestamp.year == DateTime.Now.Year)
+                var selectedYear = this.comboBox1.SelectedItem as YearClass;
+                if (selectedYear.year == DateTime.Now.Year)
                 {
                     toMonth = DateTime.Now.Month;
                     // For the current year only months up to now are listed and the current month
@@ -313,40 +313,40 @@ namespace SolriLor
             this.comboBox3.Items.Clear();
             this.comboBox3.Enabled = true;
 
-            object selected = this.comboBox1.SelectedItem;
-            object selected2 = this.comboBox2.SelectedItem;
+            object yearItem = this.comboBox1.SelectedItem;
+            object monthItem = this.comboBox2.SelectedItem;
             // In custom mode the day box holds typed text and keeps no list, so nothing more is
             // done.
-            if (!(selected is YearClass))//具体年份
+            if (!(yearItem is YearClass))//具体年份
             {
                 return;
             }
-            if (selected2 is DescriptionClass)//全月
+            if (monthItem is DescriptionClass)//全月
             {
                 // With a whole year ("不限" month), a day cannot be chosen.
                 this.comboBox3.Enabled = false;
                 return;
             }
-            if (selected2 is MonthClass)
+            if (monthItem is MonthClass)
             {
                 int toDay = 0;
                 // Days are capped at today for the current month, and at the month's length for
                 // any other month.
-                if ((selected as YearClass).year == System.DateTime.Now.Year)
+                if ((yearItem as YearClass).year == System.DateTime.Now.Year)
                 {
-                    if ((selected2 as MonthClass).month == System.DateTime.Now.Month)
+                    if ((monthItem as MonthClass).month == System.DateTime.Now.Month)
                     {
                         //当前年月
                         toDay = System.DateTime.Now.Day;
                     }
                     else
                     {
-                        toDay = DateTime.DaysInMonth((selected as YearClass).year, (selected2 as MonthClass).month);
+                        toDay = DateTime.DaysInMonth((yearItem as YearClass).year, (monthItem as MonthClass).month);
                     }
                 }
                 else
                 {
-                    toDay = DateTime.DaysInMonth((selected as YearClass).year, (selected2 as MonthClass).month);
+                    toDay = DateTime.DaysInMonth((yearItem as YearClass).year, (monthItem as MonthClass).month);
                 }
                 this.comboBox3.Items.Add(new DescriptionClass("不限"));
                 for (int i = 1; i <= toDay; i++)

@@ -723,15 +723,15 @@ namespace SolriLor
             {
                 try
                 {
-                    Json_Errmsg buy = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
+                    Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
 
-                    if (buy.errno != 0)
+                    if (json.errno != 0)
                     {
-                        MessageBox.Show(buy.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(json.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
 
-                    MessageBox.Show(buy.errmsg, "ok", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(json.errmsg, "ok", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                     CurrentData curData = msListView1.moreData as CurrentData;
 
@@ -1020,14 +1020,14 @@ namespace SolriLor
             MainForm.myUser.soldItemShipTime(soldItemID, new Action<AsyncRequest.CallBackData>((AsyncRequest.CallBackData cbData) => this.BeginInvoke(new Action(() => {
                 try
                 {
-                    Json_Errmsg cba = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
+                    Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
 
-                    if (cba.errno != 0)
+                    if (json.errno != 0)
                     {
-                        MessageBox.Show(cba.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(json.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    MessageBox.Show(cba.errmsg, "ok", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(json.errmsg, "ok", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                     msListView1.Focus();
                    

@@ -26,7 +26,7 @@ namespace SolriLor
             DateTime tmpDate;
             // Years run from 1900 to the current year; selecting the last one triggers the month
             // and day lists to rebuild through the SelectedIndexChanged handlers.
-            for (var i = 1900; i <= Convert.ToInt32(DateTime.Now.Date.Year.ToString()); i++) birthdayComboBox.Items.Add(i.ToString());
+            for (var i = 1900; i <= DateTime.Now.Year; i++) birthdayComboBox.Items.Add(i.ToString());
             birthdayComboBox.SelectedIndex = birthdayComboBox.Items.Count - 1;
             // By now the month and day lists were filled by the year handler, so selecting their
             // last items gives the latest allowed date as the default.

@@ -44,11 +44,11 @@ namespace SolriLor
             this.Text = string.Format("完善{0}的资料", userInfo.username);
             // The year list runs from 1900 through the current year inclusive, so a current year Y
             // gives Y - 1899 entries.
-            int num = 1900; //下拉列表的起始年份
-            while (num <= Convert.ToInt32(DateTime.Now.Date.Year.ToString()))
+            int year = 1900; //下拉列表的起始年份
+            while (year <= DateTime.Now.Year)
             {
-                birthdayComboBox.Items.Add(num.ToString());
-                num++;
+                birthdayComboBox.Items.Add(year.ToString());
+                year++;
             }
             //设置当前年份
             birthdayComboBox.SelectedIndex = birthdayComboBox.Items.Count - 1;
