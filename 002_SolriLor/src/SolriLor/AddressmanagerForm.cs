@@ -178,9 +178,9 @@ namespace SolriLor
             // Kept so the edited row is reselected after the reload.
             int index = listView1.FocusedItem.Index;
             //打开修改地址窗口
-            AddAddressForm about = new AddAddressForm(item);
-            DialogResult result = about.ShowDialog();
-            about.Dispose();
+            AddAddressForm aaf = new AddAddressForm(item);
+            DialogResult result = aaf.ShowDialog();
+            aaf.Dispose();
             if (result != DialogResult.OK)
             {
                 return;

@@ -27,8 +27,8 @@ namespace SolriLor
             // Total at the listed price. A price changed by the server is handled in the submit
             // callback and is not stored here.
             totalPrice = PublicElement.getTotalPrice(buyNum,item.price);
-            string htmlString = $"\r\n商品名称： {item.name}\r\n商品价格： ￥{item.price}\r\n购买数量： {buyNum}\r\n商品总价： ￥{totalPrice:F}\r\n店铺名称： {item?.shop?.name}\r\n";
-            detailRichTextBox.Text = htmlString;
+            string detailText = $"\r\n商品名称： {item.name}\r\n商品价格： ￥{item.price}\r\n购买数量： {buyNum}\r\n商品总价： ￥{totalPrice:F}\r\n店铺名称： {item?.shop?.name}\r\n";
+            detailRichTextBox.Text = detailText;
             this.item = item;
             // Index 0 is a plain string prompt. Casting it to PaymentMode yields null, so submit
             // refuses it.
@@ -58,20 +58,20 @@ namespace SolriLor
             addressmanagerForm.ShowDialog();
             // The old selection is read before Clear resets it.
             int index = addressComboBox.SelectedIndex;
-            string text = addressComboBox.Items[0].ToString();
+            string prompt = addressComboBox.Items[0].ToString();
             addressComboBox.Items.Clear();
-            addressComboBox.Items.Add(text);
+            addressComboBox.Items.Add(prompt);
             // With no addresses left, the prompt stays selected.
             addressComboBox.SelectedIndex = 0;
             if (MainForm.myUser.address == null || MainForm.myUser.address.Length < 1)
             {
                 return;
             }
-            foreach (ClassData.Address item in MainForm.myUser.address)
+            foreach (ClassData.Address address in MainForm.myUser.address)
             {
-                if (item != null)
+                if (address != null)
                 {
-                    addressComboBox.Items.Add(item);
+                    addressComboBox.Items.Add(address);
                 }
             }
             if (addressComboBox.Items.Count <= 1)
@@ -122,30 +122,30 @@ namespace SolriLor
                 payoptsComboBox.Focus();
                 return;
             }
-            string text = "";
-            string text2 = "";
+            string addressId = "";
+            string addressText = "";
             // The prompt string fails this test and leaves the id empty, so the check below
             // rejects it.
             if (addressComboBox.SelectedItem is ClassData.Address)
             {
                 ClassData.Address address = addressComboBox.SelectedItem as ClassData.Address;
-                text = address?.id;
-                text2 = address?.ToString();
+                addressId = address?.id;
+                addressText = address?.ToString();
             }
-            string text3 = "";
+            string additional = "";
             if (additionalRichTextBox.Text.Trim() != ADDITIONAL_EXPLAIN)
             {
-                text3 = additionalRichTextBox.Text.Trim();
+                additional = additionalRichTextBox.Text.Trim();
             }
             // Also rejects an address whose id is null or empty.
-            if (string.IsNullOrEmpty(text))
+            if (string.IsNullOrEmpty(addressId))
             {
                 MessageBox.Show("请选择一个收获地址！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 addressComboBox.Focus();
                 return;
             }
-            string text4 = string.Format("商品名称： {0}\r\n需支付： ￥{1:F}元\r\n {2}\r\n付款方式： {3}\r\n{4}", item?.name, totalPrice, text2, paymentMode.name, (!string.IsNullOrEmpty(text3)) ? ("备注信息： " + text3) : "");
-            if (MessageBox.Show(text4, "再次确认信息", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) != DialogResult.OK)
+            string confirmText = string.Format("商品名称： {0}\r\n需支付： ￥{1:F}元\r\n {2}\r\n付款方式： {3}\r\n{4}", item?.name, totalPrice, addressText, paymentMode.name, (!string.IsNullOrEmpty(additional)) ? ("备注信息： " + additional) : "");
+            if (MessageBox.Show(confirmText, "再次确认信息", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) != DialogResult.OK)
             {
                 return;
             }
@@ -165,7 +165,7 @@ namespace SolriLor
                     base.DialogResult = DialogResult.OK;
                 }
             };
-            setBuy(item.id, buyNum.ToString(), text3, paymentMode.pay_type, text, callback);
+            setBuy(item.id, buyNum.ToString(), additional, paymentMode.pay_type, addressId, callback);
         }
 
         /// <summary>
@@ -178,14 +178,14 @@ namespace SolriLor
             {
                 try
                 {
-                    User.Buy obj = JsonConvert.DeserializeObject<User.Buy>(cbData.content);
-                    if (obj.errno != 0)
+                    User.Buy buy = JsonConvert.DeserializeObject<User.Buy>(cbData.content);
+                    if (buy.errno != 0)
                     {
-                        MessageBox.Show(obj.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(buy.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
-                        callback?.Invoke(obj);
+                        callback?.Invoke(buy);
                     }
                 }
                 catch (Exception ex)
@@ -210,10 +210,9 @@ namespace SolriLor
                         // stored addresses unchanged.
                         if (addressList.list.Length != 0)
                         {
-                            ClassData.Address[] list = addressList.list;
-                            foreach (ClassData.Address t in list)
+                            foreach (ClassData.Address address in addressList.list)
                             {
-                                addressComboBox.Items.Add(t);
+                                addressComboBox.Items.Add(address);
                             }
                             if (addressComboBox.Items.Count >= 2)
                             {
@@ -243,27 +242,27 @@ namespace SolriLor
         /// </summary>
         private void takeItemButton_Click(object sender, EventArgs e)
         {
-            string text = "";
-            string text2 = "";
+            string addressId = "";
+            string addressText = "";
             if (addressComboBox.SelectedItem is ClassData.Address)
             {
                 ClassData.Address address = addressComboBox.SelectedItem as ClassData.Address;
-                text = address?.id;
-                text2 = address?.ToString();
+                addressId = address?.id;
+                addressText = address?.ToString();
             }
-            string text3 = "";
+            string additional = "";
             if (additionalRichTextBox.Text.Trim() != ADDITIONAL_EXPLAIN)
             {
-                text3 = additionalRichTextBox.Text.Trim();
+                additional = additionalRichTextBox.Text.Trim();
             }
-            if (string.IsNullOrEmpty(text))
+            if (string.IsNullOrEmpty(addressId))
             {
                 MessageBox.Show("请选择一个收获地址！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 addressComboBox.Focus();
                 return;
             }
-            string text4 = string.Format("您确定要拍下 {0}这个商品吗？\r\n商品价格： ￥{1}元\r\n商品数量{2}件\r\n商品总价： ￥{3:F}元\r\n {4}\r\n{5}", item?.name, item.price, this.buyNum, totalPrice, text2, (!string.IsNullOrEmpty(text3)) ? ("备注信息： " + text3) : "");
-            if (MessageBox.Show(text4, "再次确认信息", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) != DialogResult.OK)
+            string confirmText = string.Format("您确定要拍下 {0}这个商品吗？\r\n商品价格： ￥{1}元\r\n商品数量{2}件\r\n商品总价： ￥{3:F}元\r\n {4}\r\n{5}", item?.name, item.price, this.buyNum, totalPrice, addressText, (!string.IsNullOrEmpty(additional)) ? ("备注信息： " + additional) : "");
+            if (MessageBox.Show(confirmText, "再次确认信息", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) != DialogResult.OK)
             {
                 return;
             }
@@ -277,7 +276,7 @@ namespace SolriLor
                     MyBuyForm1.show(isFlush: true);
                 }
             };
-            setBuy(item.id, buyNum.ToString(), text3, "", text, callback);
+            setBuy(item.id, buyNum.ToString(), additional, "", addressId, callback);
         }
     }
 }

@@ -33,14 +33,14 @@ namespace SolriLor
                 try
                 {
                     string responseText = webBrowser1.Document.Body.InnerText;
-                    User.PayCallback cbData = Newtonsoft.Json.JsonConvert.DeserializeObject<User.PayCallback>(responseText);
-                    if (cbData.errno != 0)
+                    User.PayCallback payResult = Newtonsoft.Json.JsonConvert.DeserializeObject<User.PayCallback>(responseText);
+                    if (payResult.errno != 0)
                     {
-                        MessageBox.Show(cbData.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(payResult.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
 
-                    MessageBox.Show(cbData.errmsg, "ok", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(payResult.errmsg, "ok", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     this.DialogResult = DialogResult.OK;
                 }
                 catch (Exception ex)
