@@ -17,13 +17,13 @@ namespace SolriLor
             this.item = item;
             if (this.item.photo == null || this.item.photo.Length < 1)
             {
-                setabc(false);
+                setPhotoVisible(false);
             }
             else
             {
-                setabc(true);
+                setPhotoVisible(true);
             }
-            string ts = String.Format("\r\n【基本信息】\r\n商品名称： {0}\r\n销售价格： ￥{1}\t\t商品原价： ￥{2}\r\n浏览次数： {3}次\t\t已售出： {4}件\t\t库存剩余： {5}件\r\n商品分类： {6}\t\t上架时间： {7}\r\n\r\n【商品介绍】\r\n{8}\r\n",
+            string detailText = String.Format("\r\n【基本信息】\r\n商品名称： {0}\r\n销售价格： ￥{1}\t\t商品原价： ￥{2}\r\n浏览次数： {3}次\t\t已售出： {4}件\t\t库存剩余： {5}件\r\n商品分类： {6}\t\t上架时间： {7}\r\n\r\n【商品介绍】\r\n{8}\r\n",
                     item?.name,
                     item?.price,
                     item?.costprice,
@@ -34,7 +34,7 @@ namespace SolriLor
                     PublicElement.timestampToDateTimeString(item?.pubtime),
                     item?.detail
                 );
-            detailRichTextBox.Text = ts;
+            detailRichTextBox.Text = detailText;
             if (item.inventory < 1)
             {
                 buyItemButton.Text = "商品库存量不足，不能购买该商品";
@@ -141,17 +141,17 @@ namespace SolriLor
         public static void playDemo(ClassData.Item item)
         {
 
-            SkyPlayer _player = new SkyPlayer();
+            SkyPlayer player = new SkyPlayer();
 
-            _player.play(new SimpleMediaInfo(item.media, string.Format("{0} - 商品演示", item?.name)));
-            _player.show(true);
-            if (_player.volume < 100)
-                _player.volume = 100;
-            if (_player.isMute)
+            player.play(new SimpleMediaInfo(item.media, string.Format("{0} - 商品演示", item?.name)));
+            player.show(true);
+            if (player.volume < 100)
+                player.volume = 100;
+            if (player.isMute)
             {
-                _player.toggleMute();
+                player.toggleMute();
             }
-            _player.clearMediaList();
+            player.clearMediaList();
 
 
         }
@@ -177,9 +177,9 @@ namespace SolriLor
         {
 
             // ShowDialog blocks this window until the viewer closes.
-            PhotoViewerForm ss = new PhotoViewerForm(item.photo, "", 0, string.Format("{0} -- 图片", item.name));   //页面会堵塞，直到结束
-            ss.ShowDialog();
-            ss.Dispose();
+            PhotoViewerForm photoViewer = new PhotoViewerForm(item.photo, "", 0, string.Format("{0} -- 图片", item.name));   //页面会堵塞，直到结束
+            photoViewer.ShowDialog();
+            photoViewer.Dispose();
         }
 
         private void contactQQToolStripMenuItem_Click(object sender, EventArgs e)
@@ -245,15 +245,15 @@ namespace SolriLor
             // Keeps only ASCII digits 0 to 9 and truncates to MaxLength (6 in the designer).
             // Setting Text re-raises TextChanged, and the second pass changes nothing, so it
             // settles. The caret is restored to its old index, which may exceed the shorter text.
-            char[] cbyte = cmbbox.Text.ToCharArray();
+            char[] chars = cmbbox.Text.ToCharArray();
             string validstr = "";
             int index = cmbbox.SelectionStart;
-            for (int i = 0; i < cbyte.Length; i++)
+            for (int i = 0; i < chars.Length; i++)
             {
-                int ss = cbyte[i];
-                if (ss >= 48 && ss <= 57)
+                int code = chars[i];
+                if (code >= 48 && code <= 57)
                 {
-                    validstr += cbyte[i].ToString();
+                    validstr += chars[i].ToString();
                 }
 
             }
@@ -304,20 +304,20 @@ namespace SolriLor
                 timer.Stop();
                 return;
             }
-            int pi = 0;
+            int photoIndex = 0;
             if (item.photo.Length >= 1)
             {
-                pi = new Random(DateTime.Now.Millisecond).Next(0, item.photo.Length);
+                photoIndex = new Random(DateTime.Now.Millisecond).Next(0, item.photo.Length);
             }
 
             try
             {
                 pictureBox1.Visible = true;
                 pictureBox1.AccessibleName = "正在加载商品图片，请稍后。";
-                pictureBox1.Tag = (pi + 1).ToString();
+                pictureBox1.Tag = (photoIndex + 1).ToString();
                 // LoadAsync returns at once. Success or failure is reported through LoadCompleted,
                 // and the catch only covers errors raised while starting the load.
-                pictureBox1.LoadAsync(item.photo[pi]);
+                pictureBox1.LoadAsync(item.photo[photoIndex]);
             }
             catch
             {
@@ -362,7 +362,7 @@ namespace SolriLor
         /// </summary>
         void getAddressList(object moreData = null)
         {
-            MainForm.myUser.getAddressList(deta =>
+            MainForm.myUser.getAddressList(cbData =>
             {
                 // The callback may arrive off the UI thread, so the work is marshalled back with
                 // BeginInvoke before touching forms or showing dialogs.
@@ -370,14 +370,14 @@ namespace SolriLor
                 {
                     try
                     {
-                        User.AddressList item = Newtonsoft.Json.JsonConvert.DeserializeObject<User.AddressList>(deta.content);
-                        if (item.list.Length > 0)
+                        User.AddressList addressList = Newtonsoft.Json.JsonConvert.DeserializeObject<User.AddressList>(cbData.content);
+                        if (addressList.list.Length > 0)
                         {
-                            MainForm.myUser.address = item.list;
+                            MainForm.myUser.address = addressList.list;
                         }
-                        if (deta.moreData is Action)
+                        if (cbData.moreData is Action)
                         {
-                            (deta.moreData as Action).Invoke();
+                            (cbData.moreData as Action).Invoke();
                         }
 
                     }
@@ -399,10 +399,10 @@ namespace SolriLor
         /// Shows or hides the photo box and moves panel1 below it or to the top of the form, so the
         /// details never sit under the picture.
         /// </summary>
-        void setabc(bool isP = false)
+        void setPhotoVisible(bool visible = false)
         {
             pictureBox1.Visible = false;
-            if (isP)
+            if (visible)
             {
                 pictureBox1.Visible = true;
                 panel1.Top = pictureBox1.Top + pictureBox1.Height + 20;
