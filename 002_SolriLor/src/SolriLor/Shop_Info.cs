@@ -44,8 +44,8 @@ namespace SolriLor
             shopPhotoManagerButton.Enabled = false;
             cancelShopButton.Enabled = false;
             ClassData.Shop shop = MainForm.myUser.shop;
-            string t = "";
-            t = string.Format(
+            string info = "";
+            info = string.Format(
                 "\r\n【基本资料】\r\n" +
                 "店铺名称： {0}\r\n",
                 shop.name
@@ -56,9 +56,9 @@ namespace SolriLor
             if (shop.status == 0 || shop.status == 1 || shop.status == 2 ||
                 shop.status == 5 || shop.status == 6 || shop.status == 7)
             {
-                t += string.Format("店铺状态： {0}\r\n", shopStatus);
+                info += string.Format("店铺状态： {0}\r\n", shopStatus);
             }
-            t += string.Format(
+            info += string.Format(
                 "店铺等级： {0}*\r\n" +
                 "店铺积分： {1}\r\n" +
                 "所在城市： {2}\r\n" +
@@ -69,34 +69,34 @@ namespace SolriLor
                 shop.location, 
                 shop.itemCount, 
                 shop.deposit);
-            t += string.Format(
+            info += string.Format(
                 "\r\n【店铺介绍】\r\n" +
                 "{0}\r\n\r\n",
                  shop.desc);
-            t += string.Format("【联系方式】\r\n" +
+            info += string.Format("【联系方式】\r\n" +
                 "卖家手机： {0}\r\nQQ： {1}\r\n微信： {2}\r\n",
                 shop.mobile, shop.qqnum, shop.wxnum);
-            t += string.Format("更多联系方式： {0}\r\n\r\n",
+            info += string.Format("更多联系方式： {0}\r\n\r\n",
                 string.IsNullOrEmpty(shop.contact) ? "(无)" : shop.contact
                 );
-            t += string.Format(
+            info += string.Format(
                 "【支付宝账号】\r\n" +
                 "{0}\r\n\r\n",
                 shop?.account);
-            t += string.Format(
+            info += string.Format(
                 "【更多资料】\r\n" +
                 "个性域名： {0}\r\n" +
                 "身份证号： {1}\r\n\r\n",
                 string.IsNullOrEmpty(shop.domain) ? "(无)" : shop.domain,
                 shop.idcard
                 );
-            t += string.Format("创建时间： {0}\r\n" +
+            info += string.Format("创建时间： {0}\r\n" +
                 "最后编辑时间： {1}\r\n",
                 PublicElement.timestampToDateTimeString(shop.createtime),
                 PublicElement.timestampToDateTimeString(shop.updatetime)
                 );
             // The whole text is replaced, so a refresh never appends to the previous content.
-            this.shopInfoRichTextBox.Text = t;
+            this.shopInfoRichTextBox.Text = info;
             //0正常 1未审核 2审核拒绝 3编辑店铺未审核 4编辑店铺拒绝 5过期 6关闭 7正在请求编辑
             switch (shop.status)
             {
@@ -205,8 +205,8 @@ namespace SolriLor
             Action act = () =>
             {
                 Action<string> regshopptcAct = (string regshopptc) => {
-                    string shopTite = MainForm.myUser.shop.status == 6 ? "开启店铺" : "编辑店铺";
-                    Shop_RegisterForm srf = new Shop_RegisterForm(regshopptc, MainForm.myUser.shop, shopTite);
+                    string shopTitle = MainForm.myUser.shop.status == 6 ? "开启店铺" : "编辑店铺";
+                    Shop_RegisterForm srf = new Shop_RegisterForm(regshopptc, MainForm.myUser.shop, shopTitle);
                     if (srf.ShowDialog() == DialogResult.OK)
                     {
                         // This dialog is closed only when the edit or reopen form returns OK. On
@@ -299,7 +299,7 @@ namespace SolriLor
                         return;
                     }
                     // Only the first photo in the list is deleted.
-                    delItemPhoto(photoList.list[0].id);
+                    delShopPhoto(photoList.list[0].id);
                 }
                 catch (Exception ex)
                 {
@@ -313,7 +313,7 @@ namespace SolriLor
         /// 删除图片
         /// </summary>
         /// <param name="id"></param>
-        private void delItemPhoto(string id)
+        private void delShopPhoto(string id)
         {
 
             MainForm.myUser.delPhoto(id, "shop", null, (cbData) =>

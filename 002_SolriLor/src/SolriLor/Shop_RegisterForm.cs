@@ -204,8 +204,8 @@ namespace SolriLor
                                                   //获取店铺信息并弹出店铺信息窗口
                     Action action = () =>
                     {
-                        Shop_Info f2 = new Shop_Info();
-                        f2.ShowDialog();
+                        Shop_Info shopInfoForm = new Shop_Info();
+                        shopInfoForm.ShowDialog();
                     };
                     // The shop info window opens only after getShopInfo has refreshed the data,
                     // through the action it runs when done.
@@ -263,7 +263,7 @@ namespace SolriLor
                 char[] ch = this.mobileTextBox.Text.ToCharArray();
                 // The send-code controls stay disabled until the number is a full 11 characters
                 // and differs from the stored mobile, matching the rule in registerButton_Click.
-                if (ch.Length == 11 && new string(ch).ToString() != MainForm.myUser.shop.mobile)
+                if (ch.Length == 11 && new string(ch) != MainForm.myUser.shop.mobile)
                 {
                     this.label11.Enabled = true;
                     this.phoneCodeTextBox.Enabled = true;

@@ -9,7 +9,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using System.Net;
-using LanvaRia;
 
 namespace SolriLor
 {
@@ -141,7 +140,7 @@ namespace SolriLor
                 }
                 else
                 {
-                    PublicElement.tts.speak("上传文件失败！", true, (TTS.CallBack)null, null, true);
+                    PublicElement.tts.speak("上传文件失败！", true, null, null, true);
                     this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
                     this.Close();
                 }
@@ -150,8 +149,8 @@ namespace SolriLor
             // Removing a handler that is not attached has no effect.
             client.UploadProgressChanged -= new UploadProgressChangedEventHandler(client_UploadProgressChanged);
             client.UploadProgressChanged += new UploadProgressChangedEventHandler(client_UploadProgressChanged);
-            client.UploadDataCompleted -= new UploadDataCompletedEventHandler(client_UploadFileCompleted);
-            client.UploadDataCompleted += new UploadDataCompletedEventHandler(client_UploadFileCompleted);
+            client.UploadDataCompleted -= new UploadDataCompletedEventHandler(client_UploadDataCompleted);
+            client.UploadDataCompleted += new UploadDataCompletedEventHandler(client_UploadDataCompleted);
             // Clearing first keeps a Content-Type from an earlier click from being added twice.
             client.Headers.Clear();
             client.Headers.Add("Content-Type", "multipart/form-data; boundary=" + boundary);
@@ -308,7 +307,7 @@ namespace SolriLor
             }
         }
 
-        private void client_UploadFileCompleted(object sender, UploadDataCompletedEventArgs e)
+        private void client_UploadDataCompleted(object sender, UploadDataCompletedEventArgs e)
         {
             // A cancelled upload does not call callBack here. The closing path that cancels it has
             // already called callBack(false).
@@ -336,8 +335,8 @@ namespace SolriLor
                     res = CommonFunctions.trimJson(res);
                 }
                 
-                Json_Errmsg _re = JsonConvert.DeserializeObject<Json_Errmsg>(res as String);
-                if (_re.errno == 0)
+                Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(res);
+                if (json.errno == 0)
                 {
                     if (callBack != null)
                     {
@@ -346,7 +345,7 @@ namespace SolriLor
                 }
                 else
                 {
-                    MessageBox.Show(_re.errmsg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(json.errmsg, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     if (callBack != null)
                     {
                         callBack(false);
@@ -414,23 +413,23 @@ namespace SolriLor
         /// <param name="moreData"></param>
         private void getShopPhotoList(string shopId, object moreData = null)
         {
-            MainForm.myUser.getPhotoList("shop", shopId, "", this.cbItemPhotoList, moreData);
+            MainForm.myUser.getPhotoList("shop", shopId, "", this.cbShopPhotoList, moreData);
         }
 
         /// <summary>
         /// 获取商店照片回调
         /// </summary>
         /// <param name="cbData"></param>
-        private void cbItemPhotoList(CallBackData cbData)
+        private void cbShopPhotoList(CallBackData cbData)
         {
             this.BeginInvoke(new Action(() =>
             {
                 try
                 {
-                    User.PhotoList _re = JsonConvert.DeserializeObject<User.PhotoList>(cbData.content);
+                    User.PhotoList photoList = JsonConvert.DeserializeObject<User.PhotoList>(cbData.content);
                     // With no photos left, or an error, the shop info is reloaded. The upload runs
                     // only if the reloaded shop has no photo.
-                    if (_re.errno != 0 || _re?.list == null || _re.list.Length < 1)
+                    if (photoList.errno != 0 || photoList?.list == null || photoList.list.Length < 1)
                     {
                         Action act = new Action(() => {
                             if (MainForm.myUser.shop.photo == null || MainForm.myUser.shop.photo.Length < 1)
@@ -446,10 +445,10 @@ namespace SolriLor
                         Shop.getShopInfo(MainForm.form.cbShopInfo, act);
                         return;
                     }
-                    List<User.PhotoList.List> photos = _re.list.ToList();
+                    List<User.PhotoList.List> photos = photoList.list.ToList();
                     // Photos are deleted one at a time. The list travels as moreData and loses its
                     // head after each deletion.
-                    this.delItemPhoto(photos[0].id, photos);
+                    this.delShopPhoto(photos[0].id, photos);
                 }
                 catch (Exception e)
                 {
@@ -463,25 +462,25 @@ namespace SolriLor
         /// </summary>
         /// <param name="id"></param>
         /// <param name="moreData"></param>
-        private void delItemPhoto(string id, object moreData = null)
+        private void delShopPhoto(string id, object moreData = null)
         {
-            MainForm.myUser.delPhoto(id, "shop", moreData, this.cbDelItemPhoto);
+            MainForm.myUser.delPhoto(id, "shop", moreData, this.cbDelShopPhoto);
         }
 
         /// <summary>
         /// 删除商店照片回调
         /// </summary>
         /// <param name="cbData"></param>
-        private void cbDelItemPhoto(CallBackData cbData)
+        private void cbDelShopPhoto(CallBackData cbData)
         {
             this.BeginInvoke(new Action(() =>
             {
                 try
                 {
-                    Json_Errmsg _re = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
-                    if (_re.errno != 0)
+                    Json_Errmsg json = JsonConvert.DeserializeObject<Json_Errmsg>(cbData.content);
+                    if (json.errno != 0)
                     {
-                        MessageBox.Show(_re.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(json.errmsg, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         // A failed deletion ends the chain, so no upload is started.
                         return;
                     }
@@ -497,7 +496,7 @@ namespace SolriLor
                         }
                     });
 
-                    // This is the list that delItemPhoto passed along as moreData.
+                    // This is the list that delShopPhoto passed along as moreData.
                     var photos = cbData.moreData as List<User.PhotoList.List>;
                     if (photos == null || photos.Count() < 1)
                     {
@@ -516,7 +515,7 @@ namespace SolriLor
                         }
                         else
                         {
-                            this.delItemPhoto(photos[0].id, photos);
+                            this.delShopPhoto(photos[0].id, photos);
                         }
                     }
 
