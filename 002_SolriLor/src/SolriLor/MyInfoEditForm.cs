@@ -234,7 +234,7 @@ namespace SolriLor
             var tel = telTextBox.Text.ToCharArray();
             // The code field and send button are enabled only for a complete 11-digit number that
             // differs from the stored mobile, matching the rule checked on submit.
-            if (tel.Length == 11 && new string(tel).ToString() != MainForm.myUser.mobile)
+            if (tel.Length == 11 && new string(tel) != MainForm.myUser.mobile)
             {
                 label11.Enabled = true;
                 phoneCodeTextBox.Enabled = true;
@@ -290,16 +290,16 @@ namespace SolriLor
                 return;
             }
             //设置回调函数
-            Action<bool, string> success = (isFinish, title) =>
+            Action<bool, string> callback = (isFinish, title) =>
              {
                  if (isFinish) sendPhoneCodeButton.Text = "发送短信验证码";
                  else sendPhoneCodeButton.Text = title;
              };
-            Action finish = () =>
+            Action successCallback = () =>
             {
                 phoneCodeTextBox.Focus();
             };
-            phoneCodeHelper.getPhoneCode(mobile, "user", success, finish, "", "");
+            phoneCodeHelper.getPhoneCode(mobile, "user", callback, successCallback, "", "");
         }
 
         private void MyInfoEditForm_FormClosed(object sender, FormClosedEventArgs e)

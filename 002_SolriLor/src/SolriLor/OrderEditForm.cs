@@ -37,7 +37,7 @@ namespace SolriLor
 
         public void soldItemEdit(string soldItemID, string totalPrice)
         {
-            Action<Pellerio.AsyncRequest.CallBackData> queueDo = delegate (Pellerio.AsyncRequest.CallBackData cbData)
+            Action<Pellerio.AsyncRequest.CallBackData> cb = delegate (Pellerio.AsyncRequest.CallBackData cbData)
             {
                 try
                 {
@@ -57,7 +57,7 @@ namespace SolriLor
                     MessageBox.Show(ex.Message);
                 }
             };
-            Shop.soldItemEdit(soldItemID, totalPrice, queueDo, null);
+            Shop.soldItemEdit(soldItemID, totalPrice, cb, null);
         }
 
         /// <summary>

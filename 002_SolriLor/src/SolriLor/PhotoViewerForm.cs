@@ -64,12 +64,12 @@ namespace SolriLor
             this.button1.Text = "上一张(&B)";
             this.button2.Enabled = false;
             this.button2.Text = "下一张(&N)";
-            bool preview = false;//上一张
+            bool previous = false;//上一张
             bool next = false; //下一张
-            if (photoCollection.Count >= 2 && index > 0) preview = true;
+            if (photoCollection.Count >= 2 && index > 0) previous = true;
             if (photoCollection.Count() >= 2 && index < photoCollection.Count() - 1) next = true;
             //下一页表按钮状态
-            if (preview)
+            if (previous)
             {
                 this.button1.Enabled = true;
                 // Button captions show 1-based neighbour numbers: at index 2 (the third photo),
